@@ -121,6 +121,10 @@ namespace EllaDex.IF
         ///</summary>
         internal char ETX = (char)0x03;
         ///<summary>
+        ///Line Feed (Response Frame)
+        ///</summary>
+        internal char LF = (char)0x0A;
+        ///<summary>
         ///End of Transmission (Response Frame)
         ///</summary>
         internal char EOT = (char)0x04;
@@ -189,7 +193,7 @@ namespace EllaDex.IF
         /// <summary>
         /// Resolved against the current directory, not the executable's folder.
         /// </summary>
-        private readonly string _pathFileTcp = Directory.GetCurrentDirectory() + "\\config.txt";
+        private readonly string _pathFileTcp = Util.LocalPath(Directory.GetCurrentDirectory() + "\\config.txt");
         private string _serverAddress = String.Empty;
         private enum TypeLog
         {
@@ -203,8 +207,17 @@ namespace EllaDex.IF
         /// <summary>
         /// Debug logs go to this fixed folder, which is created on the first write.
         /// </summary>
-        private readonly string _pathLogTcp = @"C:\CYTAVIA_Monitor\";
+        private readonly string _pathLogTcp = Util.LocalPath(@"C:\CYTAVIA_Monitor\");
         #endregion
+
+        /// <summary>
+        /// Latin-9 (iso-8859-15) is only available on .NET once the code-pages provider is
+        /// registered, so it is registered before the first driver is created.
+        /// </summary>
+        static BranevioSerialPortControl()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
 
         #region COM Port Functions
 

@@ -15,7 +15,7 @@ namespace EllaDex.IF
             // Disposes the base class's private stream first, through reflection. Any exception
             // from it is swallowed so base.Dispose still runs.
             Stream iStream = (Stream)typeof(SerialPort).GetField(
-                "internalSerialStream", 
+                "_internalSerialStream", 
                 BindingFlags.Instance | BindingFlags.NonPublic).GetValue(this);
 
             if (iStream != null)

@@ -20,5 +20,17 @@ namespace EllaDex.IF
             return res;
         }
 
+        /// <summary>
+        /// Windows paths stay as they are on Windows. Elsewhere a leading "C:\" is dropped and
+        /// '\' becomes '/', so C:\FBOOK\2026\ lands as FBOOK/2026/ under the current directory.
+        /// </summary>
+        internal static string LocalPath(string path)
+        {
+            if (System.IO.Path.DirectorySeparatorChar == '\\')
+                return path;
+            if (path.StartsWith(@"C:\"))
+                path = path.Substring(3);
+            return path.Replace('\\', '/');
+        }
     }
 }

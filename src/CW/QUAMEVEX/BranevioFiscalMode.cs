@@ -484,8 +484,8 @@ namespace EllaDex.IF.CW.QUAMEVEX
 
 					// Folders use English month abbreviations, so the path does not change with
 					// the machine's culture. The monthly book searches this same path.
-					Directory.CreateDirectory("C:\\FBOOK\\" + dt.ToString("yyyy") + "\\" + dt.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")) + "\\");
-					using (bookFile = new StreamWriter("C:\\FBOOK\\" + dt.ToString("yyyy") + "\\" + dt.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")) + "\\" + "LV" + dt.ToString("yy") + dt.ToString("MM") + dt.ToString("dd") + "." + fm.ID_Impresora, false, System.Text.Encoding.GetEncoding("ISO-8859-15")))
+					Directory.CreateDirectory(Util.LocalPath("C:\\FBOOK\\" + dt.ToString("yyyy") + "\\" + dt.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")) + "\\"));
+					using (bookFile = new StreamWriter(Util.LocalPath("C:\\FBOOK\\" + dt.ToString("yyyy") + "\\" + dt.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")) + "\\" + "LV" + dt.ToString("yy") + dt.ToString("MM") + dt.ToString("dd") + "." + fm.ID_Impresora), false, System.Text.Encoding.GetEncoding("ISO-8859-15")))
 					{
 						_hasDoc = false;
 						LibroDiario ld;
@@ -659,7 +659,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 					{
 						// The file is created before any report is checked. It is deleted again
 						// when no report matched the day, so empty books are not left behind.
-						File.Delete("C:\\FBOOK\\" + dt.ToString("yyyy") + "\\" + dt.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")) + "\\" + "LV" + dt.ToString("yy") + dt.ToString("MM") + dt.ToString("dd") + "." + fm.ID_Impresora);
+						File.Delete(Util.LocalPath("C:\\FBOOK\\" + dt.ToString("yyyy") + "\\" + dt.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")) + "\\" + "LV" + dt.ToString("yy") + dt.ToString("MM") + dt.ToString("dd") + "." + fm.ID_Impresora));
 					}
 				}
 			}
@@ -694,10 +694,10 @@ namespace EllaDex.IF.CW.QUAMEVEX
 				}
 
 				//GENERANDO LIBRO MENSUAL
-				Directory.CreateDirectory("C:\\FBOOK\\" + d.ToString("yyyy") + "\\" + d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")) + "\\");
+				Directory.CreateDirectory(Util.LocalPath("C:\\FBOOK\\" + d.ToString("yyyy") + "\\" + d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")) + "\\"));
 				// The pattern "??" matches any two-digit day, so every daily book of the month for
 				// this printer ID is collected.
-				foreach (string file in Directory.GetFiles(string.Format("C:\\FBOOK\\{0}\\{1}\\", d.ToString("yyyy"), d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US"))), string.Format("LV{0}{1}??.{2}", d.ToString("yy"), d.ToString("MM"), s)))
+				foreach (string file in Directory.GetFiles(Util.LocalPath(string.Format("C:\\FBOOK\\{0}\\{1}\\", d.ToString("yyyy"), d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")))), string.Format("LV{0}{1}??.{2}", d.ToString("yy"), d.ToString("MM"), s)))
 				{
 					// Daily books are written in ISO-8859-15 but read back as ISO-8859-1. The two
 					// encodings differ only in a few characters.
@@ -707,7 +707,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 					}
 				}
 				lm = new LibroMensual(readedFiles.ToArray());
-				using (MonthlyBook = new StreamWriter(string.Format("C:\\FBOOK\\{0}\\{2}\\LVM{1}{3}.{4}", d.ToString("yyyy"), d.ToString("yy"), d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")), d.ToString("MM"), s), false, System.Text.Encoding.GetEncoding("ISO-8859-15")))
+				using (MonthlyBook = new StreamWriter(Util.LocalPath(string.Format("C:\\FBOOK\\{0}\\{2}\\LVM{1}{3}.{4}", d.ToString("yyyy"), d.ToString("yy"), d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")), d.ToString("MM"), s)), false, System.Text.Encoding.GetEncoding("ISO-8859-15")))
 				{
 					MonthlyBook.Write(lm.EncabezadoLibro);
 					MonthlyBook.Write(lm.Transacciones);

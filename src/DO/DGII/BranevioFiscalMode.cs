@@ -508,9 +508,9 @@ namespace EllaDex.IF.DO.DGII
                         t2 = GetTransactionByDate(rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd"), rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd"));
                         // The month folder uses the "ES-VE" culture's abbreviated month name, so
                         // the folder names do not depend on the machine's culture.
-                        Directory.CreateDirectory(@"C:\lventas\" + rangofechas[a].ToString("yyyy") + @"\" + rangofechas[a].ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")) + @"\");
+                        Directory.CreateDirectory(Util.LocalPath(@"C:\lventas\" + rangofechas[a].ToString("yyyy") + @"\" + rangofechas[a].ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")) + @"\"));
                         // Opening with append false overwrites an existing file for that day.
-                        using (archivoLibro = new StreamWriter(@"C:\lventas\" + rangofechas[a].ToString("yyyy") + @"\" + rangofechas[a].ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")) + @"\LV" + rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd") + "." + encabezadoLD.ID_Impresora, false, Encoding.GetEncoding("ISO-8859-15")))
+                        using (archivoLibro = new StreamWriter(Util.LocalPath(@"C:\lventas\" + rangofechas[a].ToString("yyyy") + @"\" + rangofechas[a].ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")) + @"\LV" + rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd") + "." + encabezadoLD.ID_Impresora), false, Encoding.GetEncoding("ISO-8859-15")))
                         {
                             flag = false;
                             foreach (ReporteDiarioZ z in reportez)
@@ -651,7 +651,7 @@ namespace EllaDex.IF.DO.DGII
                         if (flag) NumLibrosDiariosGenerados++;
                         else
                         {
-                            File.Delete(@"C:\lventas\" + rangofechas[a].ToString("yyyy") + @"\" + rangofechas[a].ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")) + @"\LV" + rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd") + "." + encabezadoLD.ID_Impresora);
+                            File.Delete(Util.LocalPath(@"C:\lventas\" + rangofechas[a].ToString("yyyy") + @"\" + rangofechas[a].ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")) + @"\LV" + rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd") + "." + encabezadoLD.ID_Impresora));
                         }
                     }
                 }
@@ -675,17 +675,17 @@ namespace EllaDex.IF.DO.DGII
             // included. The result is the two's complement of the sum's low byte, so sum plus
             // checksum is 0 modulo 256. For example, a total of 0x1A5 keeps 0xA5 and yields 0x5B.
             char[] tmpCMD = sCMD.ToCharArray();
-            int suma = BranevioFiscalMode.STX;
+            int suma = STX;
             for (int x = 0; x < tmpCMD.Length; x++)
             {
-                if (x == 0 && tmpCMD[x] == BranevioFiscalMode.STX)
+                if (x == 0 && tmpCMD[x] == STX)
                     suma = (int)tmpCMD[x];
-                else if (tmpCMD[x] != BranevioFiscalMode.ETX)
+                else if (tmpCMD[x] != ETX)
                     suma += (int)tmpCMD[x];
                 else
-                    return ((char)(((~(suma + BranevioFiscalMode.ETX)) + 1) & 0xff));
+                    return ((char)(((~(suma + ETX)) + 1) & 0xff));
             }
-            return ((char)(((~(suma + BranevioFiscalMode.ETX)) + 1) & 0xff));
+            return ((char)(((~(suma + ETX)) + 1) & 0xff));
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
 using System.Globalization;
+using EllaDex.IF.CW.QUAMEVEX;
 
 namespace EllaDex.IF.DO.DGII
 {
