@@ -11,7 +11,7 @@ namespace EllaDex.IF
             int decLoc = printerRealNumberBuffer.Length - 2;
             double valDouble;
             valDouble = double.Parse(printerRealNumberBuffer.Substring(0, decLoc));
-            if (valDouble < 0)
+            if (printerRealNumberBuffer.StartsWith("-"))
                 valDouble = valDouble - (double.Parse(printerRealNumberBuffer.Substring(decLoc)) / 100);
             else
                 valDouble = valDouble + (double.Parse(printerRealNumberBuffer.Substring(decLoc)) / 100);
@@ -24,7 +24,7 @@ namespace EllaDex.IF
             int decLoc = printerRealNumberBuffer.Length - 2;
             decimal valDecimal;
             valDecimal = decimal.Parse(printerRealNumberBuffer.Substring(0, decLoc));
-            if (valDecimal < 0)
+            if (printerRealNumberBuffer.StartsWith("-"))
                 valDecimal = valDecimal - (decimal.Parse(printerRealNumberBuffer.Substring(decLoc))/ 100);
             else
                 valDecimal = valDecimal + (decimal.Parse(printerRealNumberBuffer.Substring(decLoc)) / 100);
