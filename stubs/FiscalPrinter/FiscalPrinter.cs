@@ -33,6 +33,9 @@ namespace FiscalPrinterStub
         /// <summary>Set by SO: framed requests then carry the sum check instead of the XOR check.</summary>
         public bool FiscalMode;
 
+        /// <summary>A printer that is switched off: requests are recorded and get no reply.</summary>
+        public bool Silent;
+
         /// <summary>
         /// The reply to the commands that start with <paramref name="command"/> (the longest
         /// prefix wins): ack, nak, frame (one payload), json (one payload), report and wifi (one
@@ -69,6 +72,8 @@ namespace FiscalPrinterStub
             lock (gate)
             {
                 requests.Add(request);
+                if (Silent)
+                    return null;
                 switch (request[0])
                 {
                     case ENQ:

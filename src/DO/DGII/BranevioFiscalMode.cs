@@ -318,8 +318,7 @@ namespace EllaDex.IF.DO.DGII
 
 
                 transaccion = new Transaccion(strSplit);
-                // Compare may return null. A null result is neither added to the list nor able to
-                // end the loop when the end marker arrives.
+                // Compare returns null for a repeat, which is not added to the list.
                 Transaccion temp = removeDuplicates.Compare(transaccion);
                 if (temp == null)
                     Thread.Sleep(1);
@@ -330,11 +329,9 @@ namespace EllaDex.IF.DO.DGII
                 tmpRespuestaLength = SerialPortWriteAndRead(new char[] { ACK }, out tmpRespuesta, false, true); //Solicitando proximo paquete
                 if (tmpRespuestaLength == 6 && System.Text.Encoding.UTF8.GetString(tmpRespuesta).Contains("RFR"))
                 {
-                    // The collected list is returned on the end marker only if the last packet
-                    // produced a transaction. Otherwise the loop condition ends the loop, and the
-                    // checks below decide the result.
-                    if (temp != null)
-                        return Lst_Transaccion.ToArray();
+                    // The collected list is returned on the end marker, also when the last packet
+                    // was a repeat that Compare dropped.
+                    return Lst_Transaccion.ToArray();
                 }
                 else if (tmpRespuestaLength == -1)
                     throw new NoAnswerException("No hubo respuesta de la impresora.");
@@ -472,7 +469,7 @@ namespace EllaDex.IF.DO.DGII
         /// file is kept only if some Z report's date equals that day; otherwise it is deleted.
         /// Returns the number of files kept, or -1 if any step throws.
         /// </summary>
-        private int generarLibrosDiarios(DateTime inicio, DateTime final)
+        public int GenerateDailyBooks(DateTime inicio, DateTime final)
         {
             bool mustBreak = true;
             bool mustBreakSecond = true;
@@ -553,6 +550,7 @@ namespace EllaDex.IF.DO.DGII
                                                 }
                                                 else { diasdelrango = 61; }
                                                 tempFecha = rangofechas[a];
+                                                tempLong = 0;
                                                 do
                                                 {
                                                     mustBreakSecond = false;
@@ -616,11 +614,13 @@ namespace EllaDex.IF.DO.DGII
                                         // The NIFs in the span must be consecutive. For example,
                                         // NIF 100 at index 3 and NIF 104 at index 7 expect 5
                                         // entries and hold 5. When the counts differ, the missing
-                                        // NIFs are fetched one at a time. The indexes found before
-                                        // that fetch are then checked again against the new array.
+                                        // NIFs are fetched one at a time, and both indexes are
+                                        // found again on the new array.
                                         if (t2[idxNifFinal].NIF - t2[idxNifInicial].NIF + 1 != idxNifFinal - idxNifInicial + 1)
                                         {
                                             t2 = BuscaTransacciónFaltante(z, t2);
+                                            idxNifInicial = Array.FindIndex(t2, item => item.NIF == z.Número_De_NIF_Inicial);
+                                            idxNifFinal = Array.FindIndex(t2, item => item.NIF == z.Número_De_NIF_Final);
                                             if (t2[idxNifFinal].NIF - t2[idxNifInicial].NIF + 1 != idxNifFinal - idxNifInicial + 1)
                                             {
                                                 throw new Exception(string.Format("Error, Cantidad anormal de transacciones del reporte Z '{0}',  Esperadas={1}, Recibidas={2}", z.Número_Del_Informe_Z, (t2[idxNifFinal].NIF - t2[idxNifInicial].NIF + 1), (idxNifFinal - idxNifInicial + 1)));
@@ -683,9 +683,11 @@ namespace EllaDex.IF.DO.DGII
                 else if (tmpCMD[x] != ETX)
                     suma += (int)tmpCMD[x];
                 else
-                    return ((char)(((~(suma + ETX)) + 1) & 0xff));
+                    break;
             }
-            return ((char)(((~(suma + ETX)) + 1) & 0xff));
+            // The byte is decoded through Latin-9, as Do_XOR maps its result, so that the port
+            // encodes the char back to the same byte (0xA4 is '€', not '¤').
+            return LATIN9.GetString(new byte[] { (byte)((~(suma + ETX)) + 1) })[0];
         }
 
         /// <summary>
