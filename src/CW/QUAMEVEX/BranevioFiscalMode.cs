@@ -753,14 +753,16 @@ namespace EllaDex.IF.CW.QUAMEVEX
 					}
 					else
 					{
-						return (char)((~(Acumulador + ETX) + 1) & 0xFF);
+						break;
 					}
 				}
 			}
 			// The checksum is the two's complement of the byte sum from STX through ETX, kept to 8
 			// bits, so STX + command bytes + ETX + checksum adds to zero modulo 256. Example:
-			// command "R" (82) gives 2 + 82 + 3 = 87, and the checksum is 256 - 87 = 169.
-			return (char)((~(Acumulador + ETX) + 1) & 0xFF);
+			// command "R" (82) gives 2 + 82 + 3 = 87, and the checksum is 256 - 87 = 169. The byte
+			// is decoded through Latin-9, as Do_XOR maps its result, so that the port encodes the
+			// char back to the same byte.
+			return LATIN9.GetString(new byte[] { (byte)(~(Acumulador + ETX) + 1) })[0];
 		}
 
 	}
