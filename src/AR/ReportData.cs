@@ -483,70 +483,57 @@ namespace EllaDex.IF.AR
                         string[] secondPackage = pTrama.Split('\n');
                         if (secondPackage.Length > 1)
                         {
-                            // The list is built in frame order, so the position of each entry is
-                            // the line number it stands for. Inserting or removing an entry shifts
-                            // every following line.
-                            List<int> iValues = new List<int>();
-                            iValues.Add(quantityCanceledTickets);
-                            iValues.Add(quantityCanceledTicketsA);
-                            iValues.Add(quantityCanceledTicketsB);
-                            iValues.Add(quantityCanceledTicketsC);
-                            iValues.Add(quantityCanceledTicketsM);
-                            iValues.Add(quantityCanceledCreditNotes);
-                            iValues.Add(quantityCanceledCreditNotesA);
-                            iValues.Add(quantityCanceledCreditNotesB);
-                            iValues.Add(quantityCanceledCreditNotesC);
-                            iValues.Add(quantityCanceledCreditNotesM);
-                            iValues.Add(quantityCanceledDebitNotesA);
-                            iValues.Add(quantityCanceledDebitNotesB);
-                            iValues.Add(quantityCanceledDebitNotesC);
-                            iValues.Add(quantityCanceledDebitNotesM);
-                            iValues.Add(quantityCanceledReceiptA);
-                            iValues.Add(quantityCanceledReceiptB);
-                            iValues.Add(quantityCanceledReceiptC);
-                            iValues.Add(quantityCanceledReceiptM);
-                            iValues.Add(quantityTickets);
-                            iValues.Add(quantityTicketsA);
-                            iValues.Add(quantityTicktesB);
-                            iValues.Add(quantityTicketsC);
-                            iValues.Add(quantityTicketsM);
-                            iValues.Add(quantityCreditNotes);
-                            iValues.Add(quantityCreditNotesA);
-                            iValues.Add(quantityCreditNotesB);
-                            iValues.Add(quantityCreditNotesC);
-                            iValues.Add(quantityCreditNotesM);
-                            iValues.Add(quantityDebitNotesA);
-                            iValues.Add(quantityDebitNotesB);
-                            iValues.Add(quantityDebitNotesC);
-                            iValues.Add(quantityDebitNotesM);
-                            iValues.Add(quantityReceiptA);
-                            iValues.Add(quantityReceiptB);
-                            iValues.Add(quantityReceiptC);
-                            iValues.Add(quantityReceiptM);
-                            iValues.Add(quantityDNFHDate);
-                            iValues.Add(quantityDNFHCancellation);
-                            iValues.Add(quantityDNFHCreditOrDebitCard);
-                            iValues.Add(quantityDNFHTicketRomotionalRaffleStub);
-                            iValues.Add(quantityDNFHPharmacy);
-                            iValues.Add(quantityDNFHParkingRaffleStub);
-                            iValues.Add(quantityDNFHDeliveryRaffleStub);
-                            iValues.Add(quantityDNFHJournalReport);
-                            iValues.Add(quantityDNFHServicePaymentRaffleStub);
-                            iValues.Add(quantityDNFHCreditNote);
-                            iValues.Add(quantityDNFHReportCounter);
-                            iValues.Add(quantityDNFHGenericDocument);
-                            iValues.Add(quantityTechnicalInterventions);
-
-                            // The loop runs over the entries of the list, not over the lines of
-                            // the frame. A frame with fewer lines than entries throws
-                            // IndexOutOfRangeException, and extra lines are ignored. Example: 49
-                            // entries read lines 0 to 48.
-                            for (int i = 0; i < iValues.Count; i++)
-                            {
-                                // Int32.Parse throws on non-numeric text and on values outside the
-                                // Int32 range.
-                                iValues[i] = Int32.Parse(secondPackage[i]);
-                            }
+                            // Each line is read into its property in frame order, as in the first frame.
+                            int index = 0;
+                            quantityCanceledTickets = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledTicketsA = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledTicketsB = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledTicketsC = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledTicketsM = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledCreditNotes = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledCreditNotesA = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledCreditNotesB = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledCreditNotesC = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledCreditNotesM = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledDebitNotesA = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledDebitNotesB = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledDebitNotesC = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledDebitNotesM = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledReceiptA = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledReceiptB = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledReceiptC = Int32.Parse(secondPackage[index++]);
+                            quantityCanceledReceiptM = Int32.Parse(secondPackage[index++]);
+                            quantityTickets = Int32.Parse(secondPackage[index++]);
+                            quantityTicketsA = Int32.Parse(secondPackage[index++]);
+                            quantityTicktesB = Int32.Parse(secondPackage[index++]);
+                            quantityTicketsC = Int32.Parse(secondPackage[index++]);
+                            quantityTicketsM = Int32.Parse(secondPackage[index++]);
+                            quantityCreditNotes = Int32.Parse(secondPackage[index++]);
+                            quantityCreditNotesA = Int32.Parse(secondPackage[index++]);
+                            quantityCreditNotesB = Int32.Parse(secondPackage[index++]);
+                            quantityCreditNotesC = Int32.Parse(secondPackage[index++]);
+                            quantityCreditNotesM = Int32.Parse(secondPackage[index++]);
+                            quantityDebitNotesA = Int32.Parse(secondPackage[index++]);
+                            quantityDebitNotesB = Int32.Parse(secondPackage[index++]);
+                            quantityDebitNotesC = Int32.Parse(secondPackage[index++]);
+                            quantityDebitNotesM = Int32.Parse(secondPackage[index++]);
+                            quantityReceiptA = Int32.Parse(secondPackage[index++]);
+                            quantityReceiptB = Int32.Parse(secondPackage[index++]);
+                            quantityReceiptC = Int32.Parse(secondPackage[index++]);
+                            quantityReceiptM = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHDate = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHCancellation = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHCreditOrDebitCard = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHTicketRomotionalRaffleStub = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHPharmacy = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHParkingRaffleStub = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHDeliveryRaffleStub = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHJournalReport = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHServicePaymentRaffleStub = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHCreditNote = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHReportCounter = Int32.Parse(secondPackage[index++]);
+                            quantityDNFHGenericDocument = Int32.Parse(secondPackage[index++]);
+                            quantityTechnicalInterventions = Int32.Parse(secondPackage[index++]);
                         }
                     }
                     catch (Exception)
@@ -628,61 +615,55 @@ namespace EllaDex.IF.AR
                     {
                         // Positions 0 to 21 are the ticket block and positions 22 to 43 are the
                         // invoice A block, matching the line order of the frame.
-                        List<double> iValues = new List<double>();
-                        iValues.Add(ExemptTicket);
-                        iValues.Add(NotImposedTicket);
-                        iValues.Add(TaxableIncome1);
-                        iValues.Add(TicketTaxRate1);
-                        iValues.Add(TaxableIncome2);
-                        iValues.Add(TicketTaxRate2);
-                        iValues.Add(TaxableIncome3);
-                        iValues.Add(TicketTaxRate3);
-                        iValues.Add(TaxableIncome4);
-                        iValues.Add(TicketTaxRate4);
-                        iValues.Add(TaxableIncome5);
-                        iValues.Add(TicketTaxRate5);
-                        iValues.Add(TaxableIncome6);
-                        iValues.Add(TicketTaxRate6);
-                        iValues.Add(TaxableIncome7);
-                        iValues.Add(TicketTaxRate7);
-                        iValues.Add(TaxableIncome8);
-                        iValues.Add(TicketTaxRate8);
-                        iValues.Add(TaxableIncome9);
-                        iValues.Add(TicketTaxRate9);
-                        iValues.Add(TaxableIncome10);
-                        iValues.Add(TicketTaxRate10);
-                        iValues.Add(ExemptTicketInvoiceA);
-                        iValues.Add(NotImposedInvoiceA);
-                        iValues.Add(TicketInvoiceATaxableIncome1);
-                        iValues.Add(TicketinvoiceATaxRate1 );
-                        iValues.Add(TicketInvoiceATaxableIncome2);
-                        iValues.Add(TicketinvoiceATaxRate2);
-                        iValues.Add(TicketInvoiceATaxableIncome3);
-                        iValues.Add(TicketinvoiceATaxRate3);
-                        iValues.Add(TicketInvoiceATaxableIncome4);
-                        iValues.Add(TaxableIncome4);
-                        iValues.Add(TicketInvoiceATaxableIncome5);
-                        iValues.Add(TaxableIncome5);
-                        iValues.Add(TicketInvoiceATaxableIncome6);
-                        iValues.Add(TaxableIncome6);
-                        iValues.Add(TicketInvoiceATaxableIncome7);
-                        iValues.Add(TaxableIncome7);
-                        iValues.Add(TicketInvoiceATaxableIncome8);
-                        iValues.Add(TaxableIncome8);
-                        iValues.Add(TicketInvoiceATaxableIncome9);
-                        iValues.Add(TaxableIncome9);
-                        iValues.Add(TicketInvoiceATaxableIncome10);
-                        iValues.Add(TaxableIncome10);
-
-
                         // Double.Parse uses the current thread culture, so the decimal separator
                         // expected in the frame depends on the culture of the process. Example:
                         // "1234.56" is read as 1234.56 under a culture that uses '.', but fails or
                         // is misread under one that uses ','.
-                        for (int i = 0; i < iValues.Count; i++)
-                        {
-                            iValues[i] = Double.Parse(thirdPackage[i]);
-                        }
+                        int index = 0;
+                        ExemptTicket = Double.Parse(thirdPackage[index++]);
+                        NotImposedTicket = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome1 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate1 = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome2 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate2 = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome3 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate3 = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome4 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate4 = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome5 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate5 = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome6 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate6 = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome7 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate7 = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome8 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate8 = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome9 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate9 = Double.Parse(thirdPackage[index++]);
+                        TaxableIncome10 = Double.Parse(thirdPackage[index++]);
+                        TicketTaxRate10 = Double.Parse(thirdPackage[index++]);
+                        ExemptTicketInvoiceA = Double.Parse(thirdPackage[index++]);
+                        NotImposedInvoiceA = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome1 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate1 = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome2 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate2 = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome3 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate3 = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome4 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate4 = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome5 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate5 = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome6 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate6 = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome7 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate7 = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome8 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate8 = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome9 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate9 = Double.Parse(thirdPackage[index++]);
+                        TicketInvoiceATaxableIncome10 = Double.Parse(thirdPackage[index++]);
+                        TicketinvoiceATaxRate10 = Double.Parse(thirdPackage[index++]);
                     }
                 }
                 catch (Exception)
@@ -761,59 +742,53 @@ namespace EllaDex.IF.AR
                     {
                         // Entry order equals line order: 0 to 21 are invoice B and 22 to 43 are
                         // invoice C.
-                        List<double> iValues = new List<double>();
-                        iValues.Add(ExemptTicketInvoiceB);
-                        iValues.Add(NotImposedTicketB);
-                        iValues.Add(TicketInvoiceBTaxableIncome1);
-                        iValues.Add(TicketInvoiceBTaxRate1);
-                        iValues.Add(TicketInvoiceBTaxableIncome2);
-                        iValues.Add(TicketInvoiceBTaxRate2);
-                        iValues.Add(TicketInvoiceBTaxableIncome3);
-                        iValues.Add(TicketInvoiceBTaxRate3);
-                        iValues.Add(TicketInvoiceBTaxableIncome4);
-                        iValues.Add(TicketInvoiceBTaxRate4);
-                        iValues.Add(TicketInvoiceBTaxableIncome5);
-                        iValues.Add(TicketInvoiceBTaxRate5);
-                        iValues.Add(TicketInvoiceBTaxableIncome6);
-                        iValues.Add(TicketInvoiceBTaxRate6);
-                        iValues.Add(TicketInvoiceBTaxableIncome7);
-                        iValues.Add(TicketInvoiceBTaxRate7);
-                        iValues.Add(TicketInvoiceBTaxableIncome8);
-                        iValues.Add(TicketInvoiceBTaxRate8);
-                        iValues.Add(TicketInvoiceBTaxableIncome9);
-                        iValues.Add(TicketInvoiceBTaxRate9);
-                        iValues.Add(TicketInvoiceBTaxableIncome10);
-                        iValues.Add(TicketInvoiceBTaxRate10);
-                        iValues.Add(ExemptTicketInvoiceC);
-                        iValues.Add(NotImposedInvoiceC);
-                        iValues.Add(TicketInvoiceCTaxableIncome1);
-                        iValues.Add(TicketInvoiceCTaxRate1);
-                        iValues.Add(TicketInvoiceCTaxableIncome2);
-                        iValues.Add(TicketInvoiceCTaxRate2);
-                        iValues.Add(TicketInvoiceCTaxableIncome3);
-                        iValues.Add(TicketInvoiceCTaxRate3);
-                        iValues.Add(TicketInvoiceCTaxableIncome4);
-                        iValues.Add(TicketInvoiceCTaxRate4);
-                        iValues.Add(TicketInvoiceCTaxableIncome5);
-                        iValues.Add(TicketInvoiceCTaxRate5);
-                        iValues.Add(TicketInvoiceCTaxableIncome6);
-                        iValues.Add(TicketInvoiceCTaxRate6);
-                        iValues.Add(TicketInvoiceCTaxableIncome7);
-                        iValues.Add(TicketInvoiceCTaxRate7);
-                        iValues.Add(TicketInvoiceCTaxableIncome8);
-                        iValues.Add(TicketInvoiceCTaxRate8);
-                        iValues.Add(TicketInvoiceCTaxableIncome9);
-                        iValues.Add(TicketInvoiceCTaxRate9);
-                        iValues.Add(TicketInvoiceCTaxableIncome10);
-                        iValues.Add(TicketInvoiceCTaxRate10);
-
-
                         // The frame needs at least 44 lines or IndexOutOfRangeException is thrown.
                         // Parsing depends on the current culture's decimal separator.
-                        for (int i = 0; i < iValues.Count; i++)
-                        {
-                            iValues[i] = Double.Parse(fourthPackage[i]);
-                        }
+                        int index = 0;
+                        ExemptTicketInvoiceB = Double.Parse(fourthPackage[index++]);
+                        NotImposedTicketB = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome1 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate1 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome2 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate2 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome3 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate3 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome4 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate4 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome5 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate5 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome6 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate6 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome7 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate7 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome8 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate8 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome9 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate9 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxableIncome10 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceBTaxRate10 = Double.Parse(fourthPackage[index++]);
+                        ExemptTicketInvoiceC = Double.Parse(fourthPackage[index++]);
+                        NotImposedInvoiceC = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome1 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate1 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome2 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate2 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome3 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate3 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome4 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate4 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome5 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate5 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome6 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate6 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome7 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate7 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome8 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate8 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome9 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate9 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxableIncome10 = Double.Parse(fourthPackage[index++]);
+                        TicketInvoiceCTaxRate10 = Double.Parse(fourthPackage[index++]);
                     }
                 }
                 catch (Exception)
@@ -891,59 +866,53 @@ namespace EllaDex.IF.AR
                     if (fifthPackage.Length > 1)
                     {
                         // Positions 0 to 21 are invoice M and 22 to 43 are credit notes.
-                        List<double> iValues = new List<double>();
-                        iValues.Add(ExemptTicketInvoiceM);
-                        iValues.Add(NotImposedTicketM);
-                        iValues.Add(TicketInvoiceMTaxableIncome1);
-                        iValues.Add(TicketInvoiceMTaxRate1);
-                        iValues.Add(TicketInvoiceMTaxableIncome2);
-                        iValues.Add(TicketInvoiceMTaxRate2);
-                        iValues.Add(TicketInvoiceMTaxableIncome3);
-                        iValues.Add(TicketInvoiceMTaxRate3);
-                        iValues.Add(TicketInvoiceMTaxableIncome4);
-                        iValues.Add(TicketInvoiceMTaxRate4);
-                        iValues.Add(TicketInvoiceMTaxableIncome5);
-                        iValues.Add(TicketInvoiceMTaxRate5);
-                        iValues.Add(TicketInvoiceMTaxableIncome6);
-                        iValues.Add(TicketInvoiceMTaxRate6);
-                        iValues.Add(TicketInvoiceMTaxableIncome7);
-                        iValues.Add(TicketInvoiceMTaxRate7);
-                        iValues.Add(TicketInvoiceMTaxableIncome8);
-                        iValues.Add(TicketInvoiceMTaxRate8);
-                        iValues.Add(TicketInvoiceMTaxableIncome9);
-                        iValues.Add(TicketInvoiceMTaxRate9);
-                        iValues.Add(TicketInvoiceMTaxableIncome10);
-                        iValues.Add(TicketInvoiceMTaxRate10);
-                        iValues.Add(ExemptCreditNote);
-                        iValues.Add(NotImposedCreditNote);
-                        iValues.Add(CreditNoteTaxableIncome1);
-                        iValues.Add(CreditNoteTaxRate1);
-                        iValues.Add(CreditNoteTaxableIncome2);
-                        iValues.Add(CreditNoteTaxRate2);
-                        iValues.Add(CreditNoteTaxableIncome3);
-                        iValues.Add(CreditNoteTaxRate3);
-                        iValues.Add(CreditNoteTaxableIncome4);
-                        iValues.Add(CreditNoteTaxRate4);
-                        iValues.Add(CreditNoteTaxableIncome5);
-                        iValues.Add(CreditNoteTaxRate5);
-                        iValues.Add(CreditNoteTaxableIncome6);
-                        iValues.Add(CreditNoteTaxRate6);
-                        iValues.Add(CreditNoteTaxableIncome7);
-                        iValues.Add(CreditNoteTaxRate7);
-                        iValues.Add(CreditNoteTaxableIncome8);
-                        iValues.Add(CreditNoteTaxRate8);
-                        iValues.Add(CreditNoteTaxableIncome9);
-                        iValues.Add(CreditNoteTaxRate9);
-                        iValues.Add(CreditNoteTaxableIncome10);
-                        iValues.Add(CreditNoteTaxRate10);
-
-
-                        for (int i = 0; i < iValues.Count; i++)
-                        {
-                            // The value is parsed with the current culture, as in every total
-                            // frame.
-                            iValues[i] = Double.Parse(fifthPackage[i]);
-                        }
+                        // The value is parsed with the current culture, as in every total
+                        // frame.
+                        int index = 0;
+                        ExemptTicketInvoiceM = Double.Parse(fifthPackage[index++]);
+                        NotImposedTicketM = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome1 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate1 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome2 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate2 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome3 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate3 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome4 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate4 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome5 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate5 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome6 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate6 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome7 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate7 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome8 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate8 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome9 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate9 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxableIncome10 = Double.Parse(fifthPackage[index++]);
+                        TicketInvoiceMTaxRate10 = Double.Parse(fifthPackage[index++]);
+                        ExemptCreditNote = Double.Parse(fifthPackage[index++]);
+                        NotImposedCreditNote = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome1 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate1 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome2 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate2 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome3 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate3 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome4 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate4 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome5 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate5 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome6 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate6 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome7 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate7 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome8 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate8 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome9 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate9 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxableIncome10 = Double.Parse(fifthPackage[index++]);
+                        CreditNoteTaxRate10 = Double.Parse(fifthPackage[index++]);
                     }
                 }
                 catch (Exception)
@@ -1021,57 +990,51 @@ namespace EllaDex.IF.AR
                     if (sixthPackage.Length > 1)
                     {
                         // Positions 0 to 21 are credit note A and 22 to 43 are credit note B.
-                        List<double> iValues = new List<double>();
-                        iValues.Add(ExemptCreditNoteA);
-                        iValues.Add(NotImposedCreditNoteA);
-                        iValues.Add(CreditNoteATaxableIncome1);
-                        iValues.Add(CreditNoteATaxRate1);
-                        iValues.Add(CreditNoteATaxableIncome2);
-                        iValues.Add(CreditNoteATaxRate2);
-                        iValues.Add(CreditNoteATaxableIncome3);
-                        iValues.Add(CreditNoteATaxRate3);
-                        iValues.Add(CreditNoteATaxableIncome4);
-                        iValues.Add(CreditNoteATaxRate4);
-                        iValues.Add(CreditNoteATaxableIncome5);
-                        iValues.Add(CreditNoteATaxRate5);
-                        iValues.Add(CreditNoteATaxableIncome6);
-                        iValues.Add(CreditNoteATaxRate6);
-                        iValues.Add(CreditNoteATaxableIncome7);
-                        iValues.Add(CreditNoteATaxRate7);
-                        iValues.Add(CreditNoteATaxableIncome8);
-                        iValues.Add(CreditNoteATaxRate8);
-                        iValues.Add(CreditNoteATaxableIncome9);
-                        iValues.Add(CreditNoteATaxRate9);
-                        iValues.Add(CreditNoteATaxableIncome10);
-                        iValues.Add(CreditNoteATaxRate10);
-                        iValues.Add(ExemptCreditNoteB);
-                        iValues.Add(NotImposedCreditNoteB);
-                        iValues.Add(CreditNoteBTaxableIncome1);
-                        iValues.Add(CreditNoteBTaxRate1);
-                        iValues.Add(CreditNoteBTaxableIncome2);
-                        iValues.Add(CreditNoteBTaxRate2);
-                        iValues.Add(CreditNoteBTaxableIncome3);
-                        iValues.Add(CreditNoteBTaxRate3);
-                        iValues.Add(CreditNoteBTaxableIncome4);
-                        iValues.Add(CreditNoteBTaxRate4);
-                        iValues.Add(CreditNoteBTaxableIncome5);
-                        iValues.Add(CreditNoteBTaxRate5);
-                        iValues.Add(CreditNoteBTaxableIncome6);
-                        iValues.Add(CreditNoteBTaxRate6);
-                        iValues.Add(CreditNoteBTaxableIncome7);
-                        iValues.Add(CreditNoteBTaxRate7);
-                        iValues.Add(CreditNoteBTaxableIncome8);
-                        iValues.Add(CreditNoteBTaxRate8);
-                        iValues.Add(CreditNoteBTaxableIncome9);
-                        iValues.Add(CreditNoteBTaxRate9);
-                        iValues.Add(CreditNoteBTaxableIncome10);
-                        iValues.Add(CreditNoteBTaxRate10);
-
-
-                        for (int i = 0; i < iValues.Count; i++)
-                        {
-                            iValues[i] = Double.Parse(sixthPackage[i]);
-                        }
+                        int index = 0;
+                        ExemptCreditNoteA = Double.Parse(sixthPackage[index++]);
+                        NotImposedCreditNoteA = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome1 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate1 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome2 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate2 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome3 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate3 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome4 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate4 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome5 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate5 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome6 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate6 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome7 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate7 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome8 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate8 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome9 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate9 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxableIncome10 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteATaxRate10 = Double.Parse(sixthPackage[index++]);
+                        ExemptCreditNoteB = Double.Parse(sixthPackage[index++]);
+                        NotImposedCreditNoteB = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome1 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate1 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome2 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate2 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome3 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate3 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome4 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate4 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome5 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate5 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome6 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate6 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome7 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate7 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome8 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate8 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome9 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate9 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxableIncome10 = Double.Parse(sixthPackage[index++]);
+                        CreditNoteBTaxRate10 = Double.Parse(sixthPackage[index++]);
                     }
                 }
                 catch (Exception)
@@ -1149,57 +1112,51 @@ namespace EllaDex.IF.AR
                     if (seventhPackage.Length > 1)
                     {
                         // Positions 0 to 21 are credit note C and 22 to 43 are credit note M.
-                        List<double> iValues = new List<double>();
-                        iValues.Add(ExemptCreditNoteC);
-                        iValues.Add(NotImposedCreditNoteC);
-                        iValues.Add(CreditNoteCTaxableIncome1);
-                        iValues.Add(CreditNoteCTaxRate1);
-                        iValues.Add(CreditNoteCTaxableIncome2);
-                        iValues.Add(CreditNoteCTaxRate2);
-                        iValues.Add(CreditNoteCTaxableIncome3);
-                        iValues.Add(CreditNoteCTaxRate3);
-                        iValues.Add(CreditNoteCTaxableIncome4);
-                        iValues.Add(CreditNoteCTaxRate4);
-                        iValues.Add(CreditNoteCTaxableIncome5);
-                        iValues.Add(CreditNoteCTaxRate5);
-                        iValues.Add(CreditNoteCTaxableIncome6);
-                        iValues.Add(CreditNoteCTaxRate6);
-                        iValues.Add(CreditNoteCTaxableIncome7);
-                        iValues.Add(CreditNoteCTaxRate7);
-                        iValues.Add(CreditNoteCTaxableIncome8);
-                        iValues.Add(CreditNoteCTaxRate8);
-                        iValues.Add(CreditNoteCTaxableIncome9);
-                        iValues.Add(CreditNoteCTaxRate9);
-                        iValues.Add(CreditNoteCTaxableIncome10);
-                        iValues.Add(CreditNoteCTaxRate10);
-                        iValues.Add(ExemptCreditNoteM);
-                        iValues.Add(NotImposedCreditNoteM);
-                        iValues.Add(CreditNoteMTaxableIncome1);
-                        iValues.Add(CreditNoteMTaxRate1);
-                        iValues.Add(CreditNoteMTaxableIncome2);
-                        iValues.Add(CreditNoteMTaxRate2);
-                        iValues.Add(CreditNoteMTaxableIncome3);
-                        iValues.Add(CreditNoteMTaxRate3);
-                        iValues.Add(CreditNoteMTaxableIncome4);
-                        iValues.Add(CreditNoteMTaxRate4);
-                        iValues.Add(CreditNoteMTaxableIncome5);
-                        iValues.Add(CreditNoteMTaxRate5);
-                        iValues.Add(CreditNoteMTaxableIncome6);
-                        iValues.Add(CreditNoteMTaxRate6);
-                        iValues.Add(CreditNoteMTaxableIncome7);
-                        iValues.Add(CreditNoteMTaxRate7);
-                        iValues.Add(CreditNoteMTaxableIncome8);
-                        iValues.Add(CreditNoteMTaxRate8);
-                        iValues.Add(CreditNoteMTaxableIncome9);
-                        iValues.Add(CreditNoteMTaxRate9);
-                        iValues.Add(CreditNoteMTaxableIncome10);
-                        iValues.Add(CreditNoteMTaxRate10);
-
-
-                        for (int i = 0; i < iValues.Count; i++)
-                        {
-                            iValues[i] = Double.Parse(seventhPackage[i]);
-                        }
+                        int index = 0;
+                        ExemptCreditNoteC = Double.Parse(seventhPackage[index++]);
+                        NotImposedCreditNoteC = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome1 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate1 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome2 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate2 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome3 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate3 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome4 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate4 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome5 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate5 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome6 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate6 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome7 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate7 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome8 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate8 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome9 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate9 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxableIncome10 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteCTaxRate10 = Double.Parse(seventhPackage[index++]);
+                        ExemptCreditNoteM = Double.Parse(seventhPackage[index++]);
+                        NotImposedCreditNoteM = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome1 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate1 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome2 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate2 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome3 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate3 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome4 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate4 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome5 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate5 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome6 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate6 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome7 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate7 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome8 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate8 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome9 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate9 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxableIncome10 = Double.Parse(seventhPackage[index++]);
+                        CreditNoteMTaxRate10 = Double.Parse(seventhPackage[index++]);
                     }
                 }
                 catch (Exception)
@@ -1275,57 +1232,51 @@ namespace EllaDex.IF.AR
                     if (eighthPackage.Length > 1)
                     {
                         // Positions 0 to 21 are debit note A and 22 to 43 are debit note B.
-                        List<double> iValues = new List<double>();
-                        iValues.Add(ExemptDebitNoteA);
-                        iValues.Add(NotImposedDebitNoteA);
-                        iValues.Add(DebitNoteATaxableIncome1);
-                        iValues.Add(DebitNoteATaxRate1);
-                        iValues.Add(DebitNoteATaxableIncome2);
-                        iValues.Add(DebitNoteATaxRate2);
-                        iValues.Add(DebitNoteATaxableIncome3);
-                        iValues.Add(DebitNoteATaxRate3);
-                        iValues.Add(DebitNoteATaxableIncome4);
-                        iValues.Add(DebitNoteATaxRate4);
-                        iValues.Add(DebitNoteATaxableIncome5);
-                        iValues.Add(DebitNoteATaxRate5);
-                        iValues.Add(DebitNoteATaxableIncome6);
-                        iValues.Add(DebitNoteATaxRate6);
-                        iValues.Add(DebitNoteATaxableIncome7);
-                        iValues.Add(DebitNoteATaxRate7);
-                        iValues.Add(DebitNoteATaxableIncome8);
-                        iValues.Add(DebitNoteATaxRate8);
-                        iValues.Add(DebitNoteATaxableIncome9);
-                        iValues.Add(DebitNoteATaxRate9);
-                        iValues.Add(DebitNoteATaxableIncome10);
-                        iValues.Add(DebitNoteATaxRate10);
-                        iValues.Add(ExemptDebitNoteB);
-                        iValues.Add(NotImposedDebitNoteB);
-                        iValues.Add(DebitNoteBTaxableIncome1);
-                        iValues.Add(DebitNoteBTaxRate1);
-                        iValues.Add(DebitNoteBTaxableIncome2);
-                        iValues.Add(DebitNoteBTaxRate2);
-                        iValues.Add(DebitNoteBTaxableIncome3);
-                        iValues.Add(DebitNoteBTaxRate3);
-                        iValues.Add(DebitNoteBTaxableIncome4);
-                        iValues.Add(DebitNoteBTaxRate4);
-                        iValues.Add(DebitNoteBTaxableIncome5);
-                        iValues.Add(DebitNoteBTaxRate5);
-                        iValues.Add(DebitNoteBTaxableIncome6);
-                        iValues.Add(DebitNoteBTaxRate6);
-                        iValues.Add(DebitNoteBTaxableIncome7);
-                        iValues.Add(DebitNoteBTaxRate7);
-                        iValues.Add(DebitNoteBTaxableIncome8);
-                        iValues.Add(DebitNoteBTaxRate8);
-                        iValues.Add(DebitNoteBTaxableIncome9);
-                        iValues.Add(DebitNoteBTaxRate9);
-                        iValues.Add(DebitNoteBTaxableIncome10);
-                        iValues.Add(DebitNoteBTaxRate10);
-
-
-                        for (int i = 0; i < iValues.Count; i++)
-                        {
-                            iValues[i] = Double.Parse(eighthPackage[i]);
-                        }
+                        int index = 0;
+                        ExemptDebitNoteA = Double.Parse(eighthPackage[index++]);
+                        NotImposedDebitNoteA = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome1 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate1 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome2 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate2 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome3 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate3 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome4 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate4 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome5 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate5 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome6 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate6 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome7 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate7 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome8 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate8 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome9 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate9 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxableIncome10 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteATaxRate10 = Double.Parse(eighthPackage[index++]);
+                        ExemptDebitNoteB = Double.Parse(eighthPackage[index++]);
+                        NotImposedDebitNoteB = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome1 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate1 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome2 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate2 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome3 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate3 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome4 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate4 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome5 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate5 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome6 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate6 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome7 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate7 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome8 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate8 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome9 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate9 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxableIncome10 = Double.Parse(eighthPackage[index++]);
+                        DebitNoteBTaxRate10 = Double.Parse(eighthPackage[index++]);
                     }
                 }
                 catch (Exception)
@@ -1403,57 +1354,51 @@ namespace EllaDex.IF.AR
                     if (ninthPackage.Length > 1)
                     {
                         // Positions 0 to 21 are debit note C and 22 to 43 are debit note M.
-                        List<double> iValues = new List<double>();
-                        iValues.Add(ExemptDebitNoteC);
-                        iValues.Add(NotImposedDebitNoteC);
-                        iValues.Add(DebitNoteCTaxableIncome1);
-                        iValues.Add(DebitNoteCTaxRate1);
-                        iValues.Add(DebitNoteCTaxableIncome2);
-                        iValues.Add(DebitNoteCTaxRate2);
-                        iValues.Add(DebitNoteCTaxableIncome3);
-                        iValues.Add(DebitNoteCTaxRate3);
-                        iValues.Add(DebitNoteCTaxableIncome4);
-                        iValues.Add(DebitNoteCTaxRate4);
-                        iValues.Add(DebitNoteCTaxableIncome5);
-                        iValues.Add(DebitNoteCTaxRate5);
-                        iValues.Add(DebitNoteCTaxableIncome6);
-                        iValues.Add(DebitNoteCTaxRate6);
-                        iValues.Add(DebitNoteCTaxableIncome7);
-                        iValues.Add(DebitNoteCTaxRate7);
-                        iValues.Add(DebitNoteCTaxableIncome8);
-                        iValues.Add(DebitNoteCTaxRate8);
-                        iValues.Add(DebitNoteCTaxableIncome9);
-                        iValues.Add(DebitNoteCTaxRate9);
-                        iValues.Add(DebitNoteCTaxableIncome10);
-                        iValues.Add(DebitNoteCTaxRate10);
-                        iValues.Add(ExemptDebitNoteM);
-                        iValues.Add(NotImposedDebitNoteM);
-                        iValues.Add(DebitNoteMTaxableIncome1);
-                        iValues.Add(DebitNoteMTaxRate1);
-                        iValues.Add(DebitNoteMTaxableIncome2);
-                        iValues.Add(DebitNoteMTaxRate2);
-                        iValues.Add(DebitNoteMTaxableIncome3);
-                        iValues.Add(DebitNoteMTaxRate3);
-                        iValues.Add(DebitNoteMTaxableIncome4);
-                        iValues.Add(DebitNoteMTaxRate4);
-                        iValues.Add(DebitNoteMTaxableIncome5);
-                        iValues.Add(DebitNoteMTaxRate5);
-                        iValues.Add(DebitNoteMTaxableIncome6);
-                        iValues.Add(DebitNoteMTaxRate6);
-                        iValues.Add(DebitNoteMTaxableIncome7);
-                        iValues.Add(DebitNoteMTaxRate7);
-                        iValues.Add(DebitNoteMTaxableIncome8);
-                        iValues.Add(DebitNoteMTaxRate8);
-                        iValues.Add(DebitNoteMTaxableIncome9);
-                        iValues.Add(DebitNoteMTaxRate9);
-                        iValues.Add(DebitNoteMTaxableIncome10);
-                        iValues.Add(DebitNoteMTaxRate10);
-
-
-                        for (int i = 0; i < iValues.Count; i++)
-                        {
-                            iValues[i] = Double.Parse(ninthPackage[i]);
-                        }
+                        int index = 0;
+                        ExemptDebitNoteC = Double.Parse(ninthPackage[index++]);
+                        NotImposedDebitNoteC = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome1 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate1 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome2 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate2 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome3 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate3 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome4 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate4 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome5 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate5 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome6 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate6 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome7 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate7 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome8 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate8 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome9 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate9 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxableIncome10 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteCTaxRate10 = Double.Parse(ninthPackage[index++]);
+                        ExemptDebitNoteM = Double.Parse(ninthPackage[index++]);
+                        NotImposedDebitNoteM = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome1 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate1 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome2 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate2 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome3 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate3 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome4 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate4 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome5 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate5 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome6 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate6 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome7 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate7 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome8 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate8 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome9 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate9 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxableIncome10 = Double.Parse(ninthPackage[index++]);
+                        DebitNoteMTaxRate10 = Double.Parse(ninthPackage[index++]);
                     }
                 }
                 catch (Exception)
@@ -1530,57 +1475,51 @@ namespace EllaDex.IF.AR
                     if (tenthPackage.Length > 1)
                     {
                         // Positions 0 to 21 are receipt A and 22 to 43 are receipt B.
-                        List<double> iValues = new List<double>();
-                        iValues.Add(ExemptReceiptA);
-                        iValues.Add(NotImposedReceiptA);
-                        iValues.Add(ReceiptATaxableIncome1);
-                        iValues.Add(ReceiptATaxRate1);
-                        iValues.Add(ReceiptATaxableIncome2);
-                        iValues.Add(ReceiptATaxRate2);
-                        iValues.Add(ReceiptATaxableIncome3);
-                        iValues.Add(ReceiptATaxRate3);
-                        iValues.Add(ReceiptATaxableIncome4);
-                        iValues.Add(ReceiptATaxRate4);
-                        iValues.Add(ReceiptATaxableIncome5);
-                        iValues.Add(ReceiptATaxRate5);
-                        iValues.Add(ReceiptATaxableIncome6);
-                        iValues.Add(ReceiptATaxRate6);
-                        iValues.Add(ReceiptATaxableIncome7);
-                        iValues.Add(ReceiptATaxRate7);
-                        iValues.Add(ReceiptATaxableIncome8);
-                        iValues.Add(ReceiptATaxRate8);
-                        iValues.Add(ReceiptATaxableIncome9);
-                        iValues.Add(ReceiptATaxRate9);
-                        iValues.Add(ReceiptATaxableIncome10);
-                        iValues.Add(ReceiptATaxRate10);
-                        iValues.Add(ExemptReceiptB);
-                        iValues.Add(NotImposedReceiptB);
-                        iValues.Add(ReceiptBTaxableIncome1);
-                        iValues.Add(ReceiptBTaxRate1);
-                        iValues.Add(ReceiptBTaxableIncome2);
-                        iValues.Add(ReceiptBTaxRate2);
-                        iValues.Add(ReceiptBTaxableIncome3);
-                        iValues.Add(ReceiptBTaxRate3);
-                        iValues.Add(ReceiptBTaxableIncome4);
-                        iValues.Add(ReceiptBTaxRate4);
-                        iValues.Add(ReceiptBTaxableIncome5);
-                        iValues.Add(ReceiptBTaxRate5);
-                        iValues.Add(ReceiptBTaxableIncome6);
-                        iValues.Add(ReceiptBTaxRate6);
-                        iValues.Add(ReceiptBTaxableIncome7);
-                        iValues.Add(ReceiptBTaxRate7);
-                        iValues.Add(ReceiptBTaxableIncome8);
-                        iValues.Add(ReceiptBTaxRate8);
-                        iValues.Add(ReceiptBTaxableIncome9);
-                        iValues.Add(ReceiptBTaxRate9);
-                        iValues.Add(ReceiptBTaxableIncome10);
-                        iValues.Add(ReceiptBTaxRate10);
-
-
-                        for (int i = 0; i < iValues.Count; i++)
-                        {
-                            iValues[i] = Double.Parse(tenthPackage[i]);
-                        }
+                        int index = 0;
+                        ExemptReceiptA = Double.Parse(tenthPackage[index++]);
+                        NotImposedReceiptA = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome1 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate1 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome2 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate2 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome3 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate3 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome4 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate4 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome5 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate5 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome6 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate6 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome7 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate7 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome8 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate8 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome9 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate9 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxableIncome10 = Double.Parse(tenthPackage[index++]);
+                        ReceiptATaxRate10 = Double.Parse(tenthPackage[index++]);
+                        ExemptReceiptB = Double.Parse(tenthPackage[index++]);
+                        NotImposedReceiptB = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome1 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate1 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome2 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate2 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome3 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate3 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome4 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate4 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome5 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate5 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome6 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate6 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome7 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate7 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome8 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate8 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome9 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate9 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxableIncome10 = Double.Parse(tenthPackage[index++]);
+                        ReceiptBTaxRate10 = Double.Parse(tenthPackage[index++]);
                     }
                 }
                 catch (Exception)
@@ -1661,57 +1600,51 @@ namespace EllaDex.IF.AR
                     if (eleventhPackage.Length > 1)
                     {
                         // Positions 0 to 21 are receipt C and 22 to 43 are the M block.
-                        List<double> iValues = new List<double>();
-                        iValues.Add(ExemptReceiptC);
-                        iValues.Add(NotImposedReceiptC);
-                        iValues.Add(ReceiptCTaxableIncome1);
-                        iValues.Add(ReceiptCTaxRate1);
-                        iValues.Add(ReceiptCTaxableIncome2);
-                        iValues.Add(ReceiptCTaxRate2);
-                        iValues.Add(ReceiptCTaxableIncome3);
-                        iValues.Add(ReceiptCTaxRate3);
-                        iValues.Add(ReceiptCTaxableIncome4);
-                        iValues.Add(ReceiptCTaxRate4);
-                        iValues.Add(ReceiptCTaxableIncome5);
-                        iValues.Add(ReceiptCTaxRate5);
-                        iValues.Add(ReceiptCTaxableIncome6);
-                        iValues.Add(ReceiptCTaxRate6);
-                        iValues.Add(ReceiptCTaxableIncome7);
-                        iValues.Add(ReceiptCTaxRate7);
-                        iValues.Add(ReceiptCTaxableIncome8);
-                        iValues.Add(ReceiptCTaxRate8);
-                        iValues.Add(ReceiptCTaxableIncome9);
-                        iValues.Add(ReceiptCTaxRate9);
-                        iValues.Add(ReceiptCTaxableIncome10);
-                        iValues.Add(ReceiptCTaxRate10);
-                        iValues.Add(ExemptDebitNoteM);
-                        iValues.Add(NotImposedDebitNoteM);
-                        iValues.Add(ReceiptMTaxableIncome1);
-                        iValues.Add(ReceiptMTaxRate1);
-                        iValues.Add(ReceiptMTaxableIncome2);
-                        iValues.Add(ReceiptMTaxRate2); ;
-                        iValues.Add(ReceiptMTaxableIncome3);
-                        iValues.Add(ReceiptMTaxRate3);
-                        iValues.Add(ReceiptMTaxableIncome4);
-                        iValues.Add(ReceiptMTaxRate4);
-                        iValues.Add(ReceiptMTaxableIncome5);
-                        iValues.Add(ReceiptMTaxRate5);
-                        iValues.Add(ReceiptMTaxableIncome6);
-                        iValues.Add(ReceiptMTaxRate6);
-                        iValues.Add(ReceiptMTaxableIncome7);
-                        iValues.Add(ReceiptMTaxRate7);
-                        iValues.Add(ReceiptMTaxableIncome8);
-                        iValues.Add(ReceiptMTaxRate8);
-                        iValues.Add(ReceiptMTaxableIncome9);
-                        iValues.Add(ReceiptMTaxRate9);
-                        iValues.Add(ReceiptMTaxableIncome10);
-                        iValues.Add(ReceiptMTaxRate10);
-
-
-                        for (int i = 0; i < iValues.Count; i++)
-                        {
-                            iValues[i] = Double.Parse(eleventhPackage[i]);
-                        }
+                        int index = 0;
+                        ExemptReceiptC = Double.Parse(eleventhPackage[index++]);
+                        NotImposedReceiptC = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome1 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate1 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome2 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate2 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome3 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate3 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome4 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate4 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome5 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate5 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome6 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate6 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome7 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate7 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome8 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate8 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome9 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate9 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxableIncome10 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptCTaxRate10 = Double.Parse(eleventhPackage[index++]);
+                        ExemptDebitNoteM = Double.Parse(eleventhPackage[index++]);
+                        NotImposedDebitNoteM = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome1 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate1 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome2 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate2 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome3 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate3 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome4 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate4 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome5 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate5 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome6 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate6 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome7 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate7 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome8 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate8 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome9 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate9 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxableIncome10 = Double.Parse(eleventhPackage[index++]);
+                        ReceiptMTaxRate10 = Double.Parse(eleventhPackage[index++]);
                     }
                 }
                 catch (Exception)

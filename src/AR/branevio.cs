@@ -1312,7 +1312,7 @@ namespace EllaDex.IF.AR
 
                 if (append)
                 {
-                    FileMode = System.IO.FileMode.Create;
+                    FileMode = System.IO.FileMode.Append;
                 }
 
                 var aFile = new FileStream(filename, FileMode, FileAccess.Write);

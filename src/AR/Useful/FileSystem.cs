@@ -128,7 +128,7 @@ namespace EllaDex.IF.AR.Useful
 
                 if (append)
                 {
-                    FileMode = System.IO.FileMode.Create;
+                    FileMode = System.IO.FileMode.Append;
                 }
 
                 var aFile = new FileStream(filename, FileMode, FileAccess.Write);
