@@ -173,7 +173,8 @@ namespace EllaDex.IF.Tests
             Printer.Reply("CERT", "frame", new string(payload));
             Assert.Null(driver.UploadCertCmd("CERT", "bad.bin"));
             Assert.False(File.Exists("bad.bin"));
-            Assert.Equal(new byte[] { 0x15 }, Printer.Requests.Last());
+            // The NAK is written without waiting for an answer.
+            Assert.True(SpinWait.SpinUntil(() => Printer.Requests.Last()[0] == 0x15, 2000));
         }
 
         [Fact]
