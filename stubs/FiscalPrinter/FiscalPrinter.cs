@@ -322,7 +322,8 @@ namespace FiscalPrinterStub
 
         /// <summary>
         /// Runs the stand-in alone: --tcp PORT FILE, FILE holding one reply a line
-        /// (COMMAND KIND PAYLOAD, a line feed of the payload written as the two characters \n).
+        /// (COMMAND KIND PAYLOAD, a line feed of the payload written as the two characters \n;
+        /// lines starting with # are comments).
         /// </summary>
         public static void Main(string[] args)
         {
@@ -332,7 +333,7 @@ namespace FiscalPrinterStub
                 Environment.Exit(2);
             }
             var printer = new FiscalPrinter();
-            foreach (string line in File.ReadAllLines(args[2]).Where(l => l.Trim().Length > 0))
+            foreach (string line in File.ReadAllLines(args[2]).Where(l => l.Trim().Length > 0 && !l.StartsWith('#')))
             {
                 string[] fields = line.Split(' ', 3);
                 printer.Reply(fields[0], fields[1], fields.Length > 2 ? fields[2].Replace("\\n", "\n") : "");
