@@ -61,6 +61,9 @@ namespace EllaDex.IF.Tests
             Assert.Equal((new DateTime(2026, 3, 14, 21, 30, 0), new DateTime(2026, 3, 14, 21, 25, 0)), (x01.ZReportDate, x01.LastTransactionDate));
             Assert.Equal((1, 5, 42, 2.50, 9), (x11.PackageNumber, x11.NumberOfReadingZReport, x11.NumberOfLastTransaction, x11.QuantityOfItemsSold, x11.CounterOfDrawerOpenings));
             Assert.Equal(new DateTime(2026, 3, 14, 21, 30, 0), x11.ZReportDate);
+            Printer.Reply("U0Z01", "report", BasicShort("0019"));
+            Printer.Reply("U1Z01", "report", BasicLong("0020"));
+            Assert.Equal((19, 5), (driver.GetZ01Report().NumberOfReadingZReport, driver.GetZ11Report().NumberOfReadingZReport));
 
             foreach (var (command, first, package) in new[] { ("U0X02", 100, false), ("U1X02", 200, true), ("U0Z02", 300, false), ("U1Z02", 400, true) })
                 Printer.Reply(command, "report", Invoices(first, package));
@@ -84,7 +87,7 @@ namespace EllaDex.IF.Tests
             Assert.Equal(Enumerable.Range(1, 12).Select(i => (double)i), others.Select(o => o.ITBISInvoiceExoneration));
             Assert.Equal(Enumerable.Range(1, 12).Select(i => i + 0.18), others.Select(o => o.TotalDonations));
             Assert.Equal((17, 0, 6, 1.08), (others[0].NumberOfCurrentZReport, others[0].PackageNumber, others[3].PackageNumber, others[0].TotalMeanOfPayment1));
-            Assert.Equal(otherCommands, Printer.Commands.Skip(10));
+            Assert.Equal(otherCommands, Printer.Commands.Skip(12));
 
             Printer.Reply("U0X01", "nak");
             Assert.Throws<PrinterException>(() => driver.GetX01Report());
@@ -120,11 +123,7 @@ namespace EllaDex.IF.Tests
         public void PrintReports()
         {
             var driver = OpenPty<Branevio>(dongle: true);
-            driver.PrintXReport();
-            driver.PrintZReport();
-            driver.PrintZReport(new DateTime(2026, 3, 5), new DateTime(2026, 3, 16));
-            driver.PrintZReport("20260305", "20260316");
-            driver.PrintZReport(42, 43);
+            PrintAllReports(driver);
             Assert.Equal(new[] { "I0X", "I0Z0", "I2A050326160326", "I2A050326160326", "I3A000042000043" }, Printer.Commands);
             Printer.Reply("I0X", "nak");
             Assert.Throws<PrinterException>(() => driver.PrintXReport());

@@ -118,11 +118,7 @@ namespace EllaDex.IF.Tests
         public void PrintReports()
         {
             var driver = OpenPty<Branevio>(dongle: true);
-            driver.PrintXReport();
-            driver.PrintZReport();
-            driver.PrintZReport(new DateTime(2026, 3, 5), new DateTime(2026, 3, 16));
-            driver.PrintZReport("20260305", "20260316");
-            driver.PrintZReport(42, 43);
+            PrintAllReports(driver);
             Assert.Equal(new[] { "I0X", "I0Z0", "I2A050326160326", "I2A050326160326", "I3A000042000043" }, Printer.Commands);
             Printer.Reply("I0Z", "nak");
             Assert.Throws<PrinterException>(() => driver.PrintZReport());

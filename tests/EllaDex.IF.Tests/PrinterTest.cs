@@ -27,6 +27,19 @@ namespace EllaDex.IF.Tests
             return driver;
         }
 
+        /// <summary>
+        /// The X report, the Z report and its three ranges (5 to 16 March 2026, reports 42 to 43),
+        /// named alike on every country's driver.
+        /// </summary>
+        protected static void PrintAllReports(dynamic driver)
+        {
+            driver.PrintXReport();
+            driver.PrintZReport();
+            driver.PrintZReport(new DateTime(2026, 3, 5), new DateTime(2026, 3, 16));
+            driver.PrintZReport("20260305", "20260316");
+            driver.PrintZReport(42, 43);
+        }
+
         public override void Dispose()
         {
             Printer.Dispose();
