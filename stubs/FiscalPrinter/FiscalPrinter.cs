@@ -152,6 +152,7 @@ namespace FiscalPrinterStub
         {
             private readonly List<byte> current = new();
             private int depth;
+            private bool etxSeen;
 
             /// <summary>Takes one byte; returns the request it completes, or null.</summary>
             public byte[] Add(byte b)
@@ -162,6 +163,7 @@ namespace FiscalPrinterStub
                     {
                         current.Add(b);
                         depth = 1;
+                        etxSeen = false;
                         return null;
                     }
                     return b == ENQ || b == ACK || b == SO || b == NAK || b == EOT ? new[] { b } : null;
@@ -169,7 +171,11 @@ namespace FiscalPrinterStub
                 current.Add(b);
                 bool done;
                 if (current[0] == STX)
-                    done = current.Count >= 3 && current[^2] == ETX && current.IndexOf(ETX) == current.Count - 2;
+                {
+                    // The byte after the first ETX is the check, which ends the frame.
+                    done = etxSeen;
+                    etxSeen |= b == ETX;
+                }
                 else
                 {
                     depth += b == '{' ? 1 : b == '}' ? -1 : 0;

@@ -11,7 +11,7 @@ namespace EllaDex.IF.Tests
     {
         private const string Id = "EP0001";
 
-        private static string Join(IEnumerable<string> fields) => string.Join("||", fields);
+        internal static string Join(IEnumerable<string> fields) => string.Join("||", fields);
 
         /// <summary>A transaction packet: 37 fields, the NIF behind a six-character prefix.</summary>
         internal static string Tx(long nif, string date, string amount, string itbis, int type = 1)
@@ -41,7 +41,7 @@ namespace EllaDex.IF.Tests
         private static string Book(DateTime day) => Path.Combine("lventas", day.ToString("yyyy"),
             day.ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")), "LV" + day.ToString("yyMMdd") + "." + Id);
 
-        private static string Sha1(string text) =>
+        internal static string Sha1(string text) =>
             Convert.ToHexString(SHA1.HashData(Encoding.ASCII.GetBytes(text)));
 
         [Fact]

@@ -80,8 +80,7 @@ namespace EllaDex.IF.Tests
             Printer.Reply("S8P", "frame", "S8P" + string.Join("\n", texts));
             S8EPrinterData header = driver.GetS8EPrinterData();
             S8PPrinterData footer = driver.GetS8PPrinterData();
-            Assert.Equal(texts, new[] { header.Header1, header.Header2, header.Header3, header.Header4, header.Header5, header.Header6, header.Header7, header.Header8 });
-            Assert.Equal(texts, new[] { footer.Footer1, footer.Footer2, footer.Footer3, footer.Footer4, footer.Footer5, footer.Footer6, footer.Footer7, footer.Footer8 });
+            AssertHeadersAndFooters(texts, header, footer);
 
             Printer.Reply("SG", "frame", Lines("SG", "0", "05", "E", "B", "0", "18", "0900", "21", "0", "351234567890123", "1.10", "2.1", "0"));
             SGPrinterData sg = driver.GetSGPrinterData();

@@ -40,6 +40,15 @@ namespace EllaDex.IF.Tests
             driver.PrintZReport(42, 43);
         }
 
+        /// <summary>The eight header and footer lines of an S8E and an S8P frame, as every country reads them.</summary>
+        protected static void AssertHeadersAndFooters(string[] texts, dynamic header, dynamic footer)
+        {
+            Assert.Equal(texts, new string[] { header.Header1, header.Header2, header.Header3, header.Header4,
+                header.Header5, header.Header6, header.Header7, header.Header8 });
+            Assert.Equal(texts, new string[] { footer.Footer1, footer.Footer2, footer.Footer3, footer.Footer4,
+                footer.Footer5, footer.Footer6, footer.Footer7, footer.Footer8 });
+        }
+
         public override void Dispose()
         {
             Printer.Dispose();

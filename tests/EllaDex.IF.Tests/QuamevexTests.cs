@@ -1,8 +1,7 @@
-using System.Security.Cryptography;
-using System.Text;
 using EllaDex.IF.CW;
 using EllaDex.IF.CW.QUAMEVEX;
 using FiscalPrinterStub;
+using static EllaDex.IF.Tests.DgiiTests;
 
 namespace EllaDex.IF.Tests
 {
@@ -10,8 +9,6 @@ namespace EllaDex.IF.Tests
     public class QuamevexTests : PrinterTest
     {
         private const string Id = "CW0001";
-
-        private static string Join(IEnumerable<string> fields) => string.Join("||", fields);
 
         /// <summary>A transaction packet: 64 fields, the NKK behind a six-character prefix.</summary>
         private static string Tx(long nkk, string date, string amount, string iva, int type = 1)
@@ -41,8 +38,6 @@ namespace EllaDex.IF.Tests
         }
 
         private static string Folder => Path.Combine("FBOOK", "2026", "Mar");
-
-        private static string Sha1(string text) => Convert.ToHexString(SHA1.HashData(Encoding.ASCII.GetBytes(text)));
 
         [Fact]
         public void FiscalModeQueries()

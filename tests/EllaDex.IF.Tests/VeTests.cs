@@ -99,10 +99,7 @@ namespace EllaDex.IF.Tests
             Printer.Reply("S8P", "frame", "S8P" + string.Join("\n", texts) + "\n");
             S8EPrinterData header = driver.GetS8EPrinterData();
             S8PPrinterData footer = driver.GetS8PPrinterData();
-            Assert.Equal(texts, new[] { header.Header1, header.Header2, header.Header3, header.Header4,
-                header.Header5, header.Header6, header.Header7, header.Header8 });
-            Assert.Equal(texts, new[] { footer.Footer1, footer.Footer2, footer.Footer3, footer.Footer4,
-                footer.Footer5, footer.Footer6, footer.Footer7, footer.Footer8 });
+            AssertHeadersAndFooters(texts, header, footer);
         }
 
         [Fact]
