@@ -2,8 +2,8 @@
  * Stand-in for the modem control lines of a serial port (not a driver: a test aid).
  * A pseudo-terminal has no RTS/DTR/CTS/DSR, so the ioctls that read and set them fail with
  * "Inappropriate ioctl for device". Loaded with LD_PRELOAD into the test host, this file answers
- * TIOCMGET/TIOCMSET/TIOCMBIS/TIOCMBIC when the real call fails, keeping the line bits that were
- * set on each descriptor. CTS and DSR stay low, as on a printer without a dongle, unless
+ * TIOCMGET/TIOCMSET/TIOCMBIS/TIOCMBIC when the real call fails, keeping the lines a program sets
+ * (RTS, DTR) on each descriptor. CTS and DSR stay low, as on a printer without a dongle, unless
  * modemlines_raise() was called for the terminal's path.
  * Build: gcc -shared -fPIC -o modemlines.so modemlines.c -ldl
  */
@@ -20,6 +20,7 @@
 
 #define MAX_FD 4096
 #define MAX_RAISED 64
+#define SET_LINES (TIOCM_RTS | TIOCM_DTR)
 
 static int line_bits[MAX_FD];
 static char raised[MAX_RAISED][PATH_MAX];
@@ -82,10 +83,10 @@ int ioctl(int fd, unsigned long request, ...)
         *bits = line_bits[fd] | (is_raised(fd) ? TIOCM_CTS | TIOCM_DSR : 0);
         return 0;
     case TIOCMSET:
-        line_bits[fd] = *bits;
+        line_bits[fd] = *bits & SET_LINES;
         return 0;
     case TIOCMBIS:
-        line_bits[fd] |= *bits;
+        line_bits[fd] |= *bits & SET_LINES;
         return 0;
     case TIOCMBIC:
         line_bits[fd] &= ~*bits;

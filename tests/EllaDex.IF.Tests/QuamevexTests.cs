@@ -123,8 +123,8 @@ namespace EllaDex.IF.Tests
             string monthly = Path.Combine(Folder, "LVM2603." + Id);
 
             Assert.True(fiscal.GenerateMonthlyBook(new DateTime(2026, 3, 20), true, Id));
-            string[] days = Directory.GetFiles(Folder, "LV2603??." + Id).Select(f => File.ReadAllText(f)).ToArray();
-            string body = string.Concat(days);
+            // The daily books come in date order, whatever order the folder lists them in.
+            string body = string.Concat(new[] { "LV260310.", "LV260312." }.Select(f => File.ReadAllText(Path.Combine(Folder, f + Id))));
             string written = File.ReadAllText(monthly);
             string[] header = written.Split('\n')[0].Split("||");
             Assert.Equal(body, written.Substring(written.IndexOf('\n') + 1));

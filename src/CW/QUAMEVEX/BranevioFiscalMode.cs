@@ -697,7 +697,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 				Directory.CreateDirectory(Util.LocalPath("C:\\FBOOK\\" + d.ToString("yyyy") + "\\" + d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")) + "\\"));
 				// The pattern "??" matches any two-digit day, so every daily book of the month for
 				// this printer ID is collected.
-				foreach (string file in Directory.GetFiles(Util.LocalPath(string.Format("C:\\FBOOK\\{0}\\{1}\\", d.ToString("yyyy"), d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")))), string.Format("LV{0}{1}??.{2}", d.ToString("yy"), d.ToString("MM"), s)))
+				foreach (string file in System.Linq.Enumerable.Order(Directory.GetFiles(Util.LocalPath(string.Format("C:\\FBOOK\\{0}\\{1}\\", d.ToString("yyyy"), d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")))), string.Format("LV{0}{1}??.{2}", d.ToString("yy"), d.ToString("MM"), s))))
 				{
 					// Daily books are written in ISO-8859-15 but read back as ISO-8859-1. The two
 					// encodings differ only in a few characters.
