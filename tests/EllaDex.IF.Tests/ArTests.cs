@@ -90,11 +90,7 @@ namespace EllaDex.IF.Tests
             Printer.Reply("S7", "frame", "S7MICR-77");
             Assert.Equal("MICR-77", driver.GetS7PrinterData().MICR);
             string[] texts = Enumerable.Range(1, 8).Select(i => "Texto " + i).ToArray();
-            Printer.Reply("S8E", "frame", "S8E" + string.Join("\n", texts));
-            Printer.Reply("S8P", "frame", "S8P" + string.Join("\n", texts));
-            S8EPrinterData header = driver.GetS8EPrinterData();
-            S8PPrinterData footer = driver.GetS8PPrinterData();
-            AssertHeadersAndFooters(texts, header, footer);
+            AssertHeadersAndFooters(driver, texts);
         }
 
         /// <summary>Lines of a report package: first, first + 1, ...</summary>

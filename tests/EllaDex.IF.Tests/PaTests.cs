@@ -76,11 +76,7 @@ namespace EllaDex.IF.Tests
             Assert.Equal("MICR".PadRight(38, '0'), driver.GetS7PrinterData().MICR);
 
             string[] texts = Enumerable.Range(1, 8).Select(i => "Linea " + i).ToArray();
-            Printer.Reply("S8E", "frame", "S8E" + string.Join("\n", texts));
-            Printer.Reply("S8P", "frame", "S8P" + string.Join("\n", texts));
-            S8EPrinterData header = driver.GetS8EPrinterData();
-            S8PPrinterData footer = driver.GetS8PPrinterData();
-            AssertHeadersAndFooters(texts, header, footer);
+            AssertHeadersAndFooters(driver, texts);
 
             Printer.Reply("SG", "frame", Lines("SG", "0", "05", "E", "B", "0", "18", "0900", "21", "0", "351234567890123", "1.10", "2.1", "0"));
             SGPrinterData sg = driver.GetSGPrinterData();

@@ -40,9 +40,13 @@ namespace EllaDex.IF.Tests
             driver.PrintZReport(42, 43);
         }
 
-        /// <summary>The eight header and footer lines of an S8E and an S8P frame, as every country reads them.</summary>
-        protected static void AssertHeadersAndFooters(string[] texts, dynamic header, dynamic footer)
+        /// <summary>Asks the driver for S8E and S8P frames holding texts and checks the eight header and footer lines, as every country reads them.</summary>
+        protected void AssertHeadersAndFooters(dynamic driver, string[] texts, string footerEnd = "")
         {
+            Printer.Reply("S8E", "frame", "S8E" + string.Join("\n", texts));
+            Printer.Reply("S8P", "frame", "S8P" + string.Join("\n", texts) + footerEnd);
+            dynamic header = driver.GetS8EPrinterData();
+            dynamic footer = driver.GetS8PPrinterData();
             Assert.Equal(texts, new string[] { header.Header1, header.Header2, header.Header3, header.Header4,
                 header.Header5, header.Header6, header.Header7, header.Header8 });
             Assert.Equal(texts, new string[] { footer.Footer1, footer.Footer2, footer.Footer3, footer.Footer4,

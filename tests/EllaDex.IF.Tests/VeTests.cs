@@ -95,11 +95,7 @@ namespace EllaDex.IF.Tests
         {
             var driver = OpenTcp<Branevio>();
             string[] texts = Enumerable.Range(1, 8).Select(i => ("Line " + i).PadRight(40)).ToArray();
-            Printer.Reply("S8E", "frame", "S8E" + string.Join("\n", texts));
-            Printer.Reply("S8P", "frame", "S8P" + string.Join("\n", texts) + "\n");
-            S8EPrinterData header = driver.GetS8EPrinterData();
-            S8PPrinterData footer = driver.GetS8PPrinterData();
-            AssertHeadersAndFooters(texts, header, footer);
+            AssertHeadersAndFooters(driver, texts, "\n");
         }
 
         [Fact]
