@@ -319,7 +319,8 @@ namespace EllaDex.IF.AR
                             index++;
                             // Line 3 onward: last document numbers, one per line. The order is
                             // ticket, invoices A, B, C, D and M, the overall credit note number,
-                            // credit notes A, B, C and M, and then receipts A, B, C and M.
+                            // credit notes A, B, C and M, debit notes A, B, C and M, and then
+                            // receipts A, B, C and M.
                             lastTicketNumber = Int32.Parse(firstPackage[index]);
                             index++;
                             lastTicketInvoiceANumber = Int32.Parse(firstPackage[index]);
@@ -343,6 +344,14 @@ namespace EllaDex.IF.AR
                             lastCreditNoteCNumber = Int32.Parse(firstPackage[index]);
                             index++;
                             lastCreditNoteMNumber = Int32.Parse(firstPackage[index]);
+                            index++;
+                            lastDebitNoteANumber = Int32.Parse(firstPackage[index]);
+                            index++;
+                            lastDebitNoteBNumber = Int32.Parse(firstPackage[index]);
+                            index++;
+                            lastDebitNoteCNumber = Int32.Parse(firstPackage[index]);
+                            index++;
+                            lastDebitNoteMNumber = Int32.Parse(firstPackage[index]);
                             index++;
                             lastReceiptANumber = Int32.Parse(firstPackage[index]);
                             index++;

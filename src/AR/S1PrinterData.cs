@@ -353,9 +353,9 @@ namespace EllaDex.IF.AR
 
 		/// <summary>
 		/// Parses a status reply whose fields are separated by '\n' and read strictly by position.
-		/// Only an ArgumentOutOfRangeException from a short or missing field is swallowed, leaving
-		/// the remaining properties at their defaults; a FormatException or OverflowException from
-		/// int.Parse still reaches the caller.
+		/// Only an ArgumentOutOfRangeException or IndexOutOfRangeException from a short or missing
+		/// field is swallowed, leaving the remaining properties at their defaults; a FormatException
+		/// or OverflowException from int.Parse still reaches the caller.
 		/// </summary>
 		internal S1PrinterData(string trama)
 		{
@@ -369,8 +369,7 @@ namespace EllaDex.IF.AR
 						'\n'
 					});
 					// The check asks for at least 16 fields, but the parse reads 60 in sequence. A
-					// reply with between 16 and 59 fields fails partway with an
-					// IndexOutOfRangeException, which the catch does not handle.
+					// reply with between 16 and 59 fields stops at the first missing one.
 					bool flag2 = array.Length < 16;
 					if (!flag2)
 					{
@@ -379,10 +378,7 @@ namespace EllaDex.IF.AR
 						// number, so for example "xx05" gives 5.
 						CashierNumber = int.Parse(array[num].Substring(2));
 						num++;
-						// This total is parsed as an integer and then widened to double, so a
-						// value with a decimal separator throws a FormatException here instead of
-						// being read the way the other totals are.
-						TicketTotalAmmount = (double)int.Parse(array[num]);
+						TicketTotalAmmount = Utilities.ToDouble(array[num]);
 						num++;
 						TicketLastNumber = int.Parse(array[num]);
 						num++;
@@ -513,6 +509,9 @@ namespace EllaDex.IF.AR
 					}
 				}
 				catch (ArgumentOutOfRangeException)
+				{
+				}
+				catch (IndexOutOfRangeException)
 				{
 				}
 			}

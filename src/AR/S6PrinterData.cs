@@ -50,8 +50,7 @@ namespace EllaDex.IF.AR
 
 		/// <summary>
 		/// Reads three status bit strings. Index 2 is used even though the check guarantees only
-		/// two fields, so a two-field reply throws an IndexOutOfRangeException, which the catch
-		/// does not cover.
+		/// two fields, so a two-field reply leaves the third bit string unset.
 		/// </summary>
 		internal S6PrinterData(string trama)
 		{
@@ -73,6 +72,9 @@ namespace EllaDex.IF.AR
 						this.setBit_Validacion(array[2]);
 					}
 					catch (ArgumentOutOfRangeException)
+					{
+					}
+					catch (IndexOutOfRangeException)
 					{
 					}
 				}

@@ -124,10 +124,9 @@ namespace EllaDex.IF.AR
 		}
 
 		/// <summary>
-		/// Reads eight header lines by position. An empty string still passes the null check. There
-		/// is no catch here: a first line shorter than three characters throws an
-		/// ArgumentOutOfRangeException, and fewer than eight fields throws an
-		/// IndexOutOfRangeException, both reaching the caller.
+		/// Reads eight header lines by position; a reply with fewer than eight fields, an empty one
+		/// included, leaves every header null. There is no catch here: a first line shorter than
+		/// three characters throws an ArgumentOutOfRangeException to the caller.
 		/// </summary>
 		internal S8EPrinterData(string trama)
 		{
@@ -138,9 +137,7 @@ namespace EllaDex.IF.AR
 				{
 					'\n'
 				});
-				// Split never returns an empty array, so this check is always true and does
-				// nothing to guard the fixed indexes that follow.
-				bool flag2 = array.Length != 0;
+				bool flag2 = array.Length >= 8;
 				if (flag2)
 				{
 					// The first line has its three-character reply prefix removed; lines two to

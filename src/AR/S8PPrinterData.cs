@@ -125,8 +125,7 @@ namespace EllaDex.IF.AR
 
 		/// <summary>
 		/// Reads eight footer lines by position, following the same rules as the header reply.
-		/// There is no catch, so a first line shorter than three characters or fewer than eight
-		/// fields throws to the caller.
+		/// There is no catch, so a first line shorter than three characters throws to the caller.
 		/// </summary>
 		internal S8PPrinterData(string trama)
 		{
@@ -137,8 +136,7 @@ namespace EllaDex.IF.AR
 				{
 					'\n'
 				});
-				// Split always yields at least one element, so this check always passes.
-				bool flag2 = array.Length != 0;
+				bool flag2 = array.Length >= 8;
 				if (flag2)
 				{
 					// Only the first line has its three-character prefix removed.

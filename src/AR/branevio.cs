@@ -54,8 +54,10 @@ namespace EllaDex.IF.AR
                 Port.Encoding = System.Text.Encoding.GetEncoding("iso-8859-15");
 
                 // Handlers are attached before Open so that events raised during the probes are
-                // seen. Each call adds another subscription, so opening again with the same Port
-                // object runs each handler once per call made.
+                // seen. A subscription left by an earlier call is removed first, so each handler
+                // runs once per event.
+                Port.DataReceived -= SerialPortReceiveEvent;
+                Port.PinChanged -= pin_changedEvent;
                 Port.DataReceived += SerialPortReceiveEvent;
                 Port.PinChanged += pin_changedEvent;
 
@@ -108,6 +110,7 @@ namespace EllaDex.IF.AR
             }
             catch (System.IO.IOException)
             {
+                Port.Close();
                 return false;
             }
         }
@@ -132,6 +135,8 @@ namespace EllaDex.IF.AR
                 Port.WriteTimeout = 4000;
                 Port.Encoding = System.Text.Encoding.GetEncoding("iso-8859-15");
 
+                Port.DataReceived -= SerialPortReceiveEvent;
+                Port.PinChanged -= pin_changedEvent;
                 Port.DataReceived += SerialPortReceiveEvent;
                 Port.PinChanged += pin_changedEvent;
 
@@ -172,6 +177,7 @@ namespace EllaDex.IF.AR
             }
             catch (System.IO.IOException)
             {
+                Port.Close();
                 return false;
             }
         }
@@ -1247,7 +1253,7 @@ namespace EllaDex.IF.AR
 
 
         /// <summary>
-        /// Reads from the current position into a buffer sized to the whole file. Returns null when
+        /// Reads the whole file from its start into a buffer sized to it. Returns null when
         /// no file was ever opened. After fs_file_close, Length throws ObjectDisposedException,
         /// which is not caught.
         /// </summary>
@@ -1257,7 +1263,8 @@ namespace EllaDex.IF.AR
             {
                 var tam = (int) fFileStream.Length; //le paso el tamaño del archivo
                 var archivo_leido = new byte[tam]; //llenar el vector con el contenido del archivo
-                tam = fFileStream.Read(archivo_leido, 0, tam);
+                fFileStream.Position = 0;
+                fFileStream.ReadExactly(archivo_leido, 0, tam);
                 return archivo_leido; /*  retrono el vetor de bite  */
             }
             catch (System.NullReferenceException)
@@ -1285,7 +1292,7 @@ namespace EllaDex.IF.AR
 
             try
             {
-                var aFile = new FileStream(filename, FileMode.Create, FileAccess.Write);
+                using var aFile = new FileStream(filename, FileMode.Create, FileAccess.Write);
                 var file = new System.IO.BinaryWriter(aFile);
                 file.Write(data);
                 file.Close();
@@ -1315,7 +1322,7 @@ namespace EllaDex.IF.AR
                     FileMode = System.IO.FileMode.Append;
                 }
 
-                var aFile = new FileStream(filename, FileMode, FileAccess.Write);
+                using var aFile = new FileStream(filename, FileMode, FileAccess.Write);
                 var file = new System.IO.BinaryWriter(aFile);
                 file.Write(data);
                 file.Close();

@@ -34,7 +34,7 @@ namespace EllaDex.IF.Tests
         public void StatusFrames()
         {
             var driver = OpenPty<Branevio>();
-            var s1 = new List<string> { "S101", "12345", "00000100" };
+            var s1 = new List<string> { "S101", Amount(12345), "00000100" };
             for (int pair = 0; pair < 17; pair++)
                 s1.AddRange(new[] { Amount(1000 + pair), (200 + pair).ToString("D8") });
             for (int number = 0; number < 18; number++)
@@ -43,12 +43,16 @@ namespace EllaDex.IF.Tests
             Assert.Equal(59, s1.Count);
             Printer.Reply("S1", "frame", Lines(s1.ToArray()));
             S1PrinterData status = driver.GetS1PrinterData();
-            Assert.Equal((1, 12345.0, 100), (status.CashierNumber, status.TicketTotalAmmount, status.TicketLastNumber));
+            Assert.Equal((1, 123.45, 100), (status.CashierNumber, status.TicketTotalAmmount, status.TicketLastNumber));
             Assert.Equal((10.00, 200, 10.16, 216), (status.TicketInvoiceATotalAmmount, status.TicketInvoiceALastNumber, status.ReceiptMTotalAmmount, status.TicketReceiptMLastNumber));
             Assert.Equal((300, 317), (status.BudgetLastNumber, status.ZReportCounter));
             Assert.Equal(("20-12345678-9", "AR00000001", new DateTime(2026, 3, 15, 18, 30, 0)), (status.CUIT, status.PrinterSerial, status.PrinterCurrentDateTime));
             Printer.Reply("S1", "frame", Lines("S101", "12345"));
             Assert.Throws<PrinterException>(() => driver.GetS1PrinterData());
+            // A reply cut after 20 fields keeps what it holds; the rest stays at the defaults.
+            Printer.Reply("S1", "frame", Lines(s1.Take(20).ToArray()));
+            status = driver.GetS1PrinterData();
+            Assert.Equal((10.06, 206, 10.08, 0, 0), (status.TicketCreditNoteBTotalAmmount, status.TicketCreditNoteBNumber, status.TicketCreditNoteMTotalAmmount, status.TicketCreditNoteMNumber, status.ZReportCounter));
 
             Printer.Reply("S2", "frame", Lines("S2 " + Amount(100), Amount(200), Amount(10000), Amount(2100), Amount(50), "0003", Amount(12450), "1"));
             S2PrinterData s2 = driver.GetS2PrinterData();
@@ -73,7 +77,7 @@ namespace EllaDex.IF.Tests
                 driver.GetS25PrinterData(), driver.GetS26PrinterData(), driver.GetS27PrinterData(), driver.GetS28PrinterData(), driver.GetS29PrinterData(), driver.GetS210PrinterData() };
             Assert.Equal(Enumerable.Range(1, 10).Select(i => (double)i), byRate.Select(r => r.ImposedSalesSubtotal));
             Assert.Equal(("1050", 2), (byRate[9].TaxesSubtotalCurrentRate, byRate[9].PaymentsQuantity));
-            Assert.Equal(rates, Printer.Commands.Skip(6).Take(10));
+            Assert.Equal(rates, Printer.Commands.Skip(7).Take(10));
 
             Printer.Reply("S3", "frame", Lines(new[] { "S352100", "51050" }.Concat(Enumerable.Range(3, 8).Select(i => "0" + (i * 100).ToString("D4"))).Append("0103").ToArray()));
             S3PrinterData s3 = driver.GetS3PrinterData();
@@ -87,6 +91,9 @@ namespace EllaDex.IF.Tests
             Printer.Reply("S6", "frame", Lines("S61", "1", "0"));
             S6PrinterData s6 = driver.GetS6PrinterData();
             Assert.Equal(("1", "1", "0"), (s6.Bit_Facturacion, s6.Bit_Slip, s6.Bit_Validacion));
+            Printer.Reply("S6", "frame", Lines("S61", "1"));
+            s6 = driver.GetS6PrinterData();
+            Assert.Equal(("1", "1", null), (s6.Bit_Facturacion, s6.Bit_Slip, s6.Bit_Validacion));
             Printer.Reply("S7", "frame", "S7MICR-77");
             Assert.Equal("MICR-77", driver.GetS7PrinterData().MICR);
             string[] texts = Enumerable.Range(1, 8).Select(i => "Texto " + i).ToArray();
@@ -103,7 +110,7 @@ namespace EllaDex.IF.Tests
             foreach (char kind in "XZ")
             {
                 int offset = kind == 'X' ? 0 : 5000;
-                Printer.Reply("U0" + kind + "00", "report", Lines(new[] { (17 + offset).ToString(), "260315", "2130" }.Concat(Enumerable.Range(1, 15).Select(i => i.ToString()))
+                Printer.Reply("U0" + kind + "00", "report", Lines(new[] { (17 + offset).ToString(), "260315", "2130" }.Concat(Enumerable.Range(1, 19).Select(i => i.ToString()))
                     .Concat(new[] { "260315", "2125" }).Concat(Enumerable.Range(40, 11).Select(i => i.ToString())).ToArray()));
                 Printer.Reply("U0" + kind + "01", "report", Package(49, 1 + offset));
                 for (int package = 2; package <= 10; package++)
@@ -111,7 +118,9 @@ namespace EllaDex.IF.Tests
             }
 
             ReportData.FirstPackageClass first = driver.GetX01Report();
-            Assert.Equal((17, new DateTime(2026, 3, 15, 21, 30, 0), 1, 6, 15), (first.zReportNumber, first.lastZReportDateTime, first.lastTicketNumber, first.lastTicketInvoiceMNumber, first.lastReceiptMNumber));
+            Assert.Equal((17, new DateTime(2026, 3, 15, 21, 30, 0), 1, 6, 11), (first.zReportNumber, first.lastZReportDateTime, first.lastTicketNumber, first.lastTicketInvoiceMNumber, first.lastCreditNoteMNumber));
+            // Debit notes A, B, C and M stand between the credit notes and the receipts.
+            Assert.Equal((12, 15, 16, 19), (first.lastDebitNoteANumber, first.lastDebitNoteMNumber, first.lastReceiptANumber, first.lastReceiptMNumber));
             Assert.Equal((new DateTime(2026, 3, 15, 21, 25, 0), 40, 50), (first.lastFiscalDocumentDate, first.lastDNFHCancelationNumber, first.lastDNFHGenericDocument));
             ReportData.SecondPackageClass second = driver.GetX02Report();
             Assert.Equal((1, 2, 19, 49), (second.quantityCanceledTickets, second.quantityCanceledTicketsA, second.quantityTickets, second.quantityTechnicalInterventions));

@@ -75,7 +75,8 @@ namespace EllaDex.IF.AR.Useful
             {
                 var tam = (int) fFileStream.Length; //le paso el tamaño del archivo
                 var archivo_leido = new byte[tam]; //llenar el vector con el contenido del archivo
-                tam = fFileStream.Read(archivo_leido, 0, tam);
+                fFileStream.Position = 0;
+                fFileStream.ReadExactly(archivo_leido, 0, tam);
                 return archivo_leido; /*  retrono el vetor de bite  */
             }
             catch (System.NullReferenceException)
@@ -101,7 +102,7 @@ namespace EllaDex.IF.AR.Useful
 
             try
             {
-                var aFile = new FileStream(filename, FileMode.Create, FileAccess.Write);
+                using var aFile = new FileStream(filename, FileMode.Create, FileAccess.Write);
                 var file = new BinaryWriter(aFile);
                 file.Write(data);
                 file.Close();
@@ -131,7 +132,7 @@ namespace EllaDex.IF.AR.Useful
                     FileMode = System.IO.FileMode.Append;
                 }
 
-                var aFile = new FileStream(filename, FileMode, FileAccess.Write);
+                using var aFile = new FileStream(filename, FileMode, FileAccess.Write);
                 var file = new BinaryWriter(aFile);
                 file.Write(data);
                 file.Close();
