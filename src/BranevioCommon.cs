@@ -80,7 +80,9 @@ namespace EllaDex.IF
 					// the printer as single bytes.
 					Port.Encoding = Encoding.GetEncoding("iso-8859-15");
 					// Handlers are attached before Open so no incoming byte or pin change is
-					// missed.
+					// missed. A subscription left by an earlier call is removed first.
+					Port.DataReceived -= new System.IO.Ports.SerialDataReceivedEventHandler(this.SerialPortReceiveEvent);
+					Port.PinChanged -= new System.IO.Ports.SerialPinChangedEventHandler(this.pin_changedEvent);
 					Port.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(this.SerialPortReceiveEvent);
 					Port.PinChanged += new System.IO.Ports.SerialPinChangedEventHandler(this.pin_changedEvent);
 					Port.Open();
@@ -126,6 +128,7 @@ namespace EllaDex.IF
 			catch (IOException e)
 			{
 				estado = "Error..." + e.Message;
+				Port.Close();
 				return false;
 			}
 			catch (ArgumentException e)
@@ -210,12 +213,14 @@ namespace EllaDex.IF
 			}
 			catch (IOException e)
 			{
+				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				ReiniciarVariables();
 				return false;
 			}
 			catch (ArgumentNullException e)
 			{
+				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				ReiniciarVariables();
 				return false;
@@ -454,11 +459,11 @@ namespace EllaDex.IF
         /// </summary>    
         public bool ReadFpStatus()
         {
+			int _iSerialPortReceiveTimeout = _SerialPortReceiveTimeout;
 			try
 			{
 				byte[] ReturnBytes = new byte[20];
 
-				int _iSerialPortReceiveTimeout = _SerialPortReceiveTimeout;
 				_SerialPortReceiveTimeout = 2;
 
 				int countread = SerialPortWriteAndRead(new char[] { ENQ }, out ReturnBytes, false, false);
@@ -508,6 +513,7 @@ namespace EllaDex.IF
 			}
 			catch (IOException e)
 			{
+				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				DarStatus_Error(0, 0x80);
 				ReiniciarVariables();
@@ -515,6 +521,7 @@ namespace EllaDex.IF
 			}
 			catch (ArgumentNullException e)
 			{
+				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				DarStatus_Error(0, 0x80);
 				ReiniciarVariables();
@@ -522,6 +529,7 @@ namespace EllaDex.IF
 			}
 			catch (Exception e)
 			{
+				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				DarStatus_Error(0, 0x91);
 				ReiniciarVariables();

@@ -459,6 +459,17 @@ namespace EllaDex.IF
 
                         break;
                     #endregion
+
+                    #region Flush Buffer Data
+                    default:
+                        try
+                        {
+                            sp.DiscardInBuffer();
+                        }
+                        catch
+                        { }
+                        break;
+                        #endregion
                 }
 
                 if (PortReceiveStatus == _SerialPortReceiveStatus.Listo)
@@ -472,6 +483,7 @@ namespace EllaDex.IF
                     //Set dataReady Flag to True
                     _dataReady = true;
                     _dataReadyForLecture = true;
+                    PortReceiveStatus = _SerialPortReceiveStatus.Trash;
                 }
             }
         }
@@ -1532,11 +1544,11 @@ namespace EllaDex.IF
                     AddLogTCP(cTrama.Length, true, bDataw);
                 }
 
+                // This is true from before the write until the reply is taken. The receive event
+                // reads it on its own thread to keep ETX..EOT frames whole.
+                this.isAnISmartReadingCommand = true;
                 //envio dato
                 Port.Write(cTramaBytes, 0, cTrama.Length);
-                // This is true only while waiting. The receive event reads it on its own thread to
-                // keep ETX..EOT frames whole.
-                this.isAnISmartReadingCommand = true;
                 //Get Response
                 cantidad_resultado = getAnswerWIFI(out bResp, TimeoutSegunPropiedad);
                 this.isAnISmartReadingCommand = false;
@@ -1554,6 +1566,7 @@ namespace EllaDex.IF
             }
             catch (TimeoutException)
             {
+                this.isAnISmartReadingCommand = false;
                 bResp = _emptyBuffer;
                 return -2;
             }
@@ -1878,7 +1891,9 @@ namespace EllaDex.IF
             }
             finally
             {
-                // The field is cleared after every call, so no connection outlives one message.
+                // The socket is closed and the field cleared after every call, so no connection
+                // outlives one message.
+                _clientSocket?.Close();
                 _clientSocket = null;
             }
         }
