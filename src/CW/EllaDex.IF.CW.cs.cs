@@ -688,12 +688,11 @@ namespace EllaDex.IF.CW
 				// Runs only after the printer rejects the request. It overwrites the printer's
 				// status text with a date-order message only when the start date is after the end
 				// date, compared as yymmdd integers. For example, 150301 > 150228 for 1 Mar 2015
-				// versus 28 Feb 2015. Unlike the other overloads, this one returns null instead of
-				// throwing, so callers must check for null.
+				// versus 28 Feb 2015.
 				if (int.Parse(StartYear1+StartMonth1+StartDay1)>int.Parse(EndYear1+EndMonth1+EndDay1))
 					estado="The date can not be larger than the final date";
 				ReiniciarVariables();
-				return null;
+				throw new PrinterException(Estado);
 			}
 		}
 		/// <summary>
@@ -1431,9 +1430,9 @@ namespace EllaDex.IF.CW.QUAMEVEX
 		public string Format(string format, object arg, System.IFormatProvider formatProvider)
 		{
 			// A zero of type decimal or int is shown as empty only with the DECIMAL or ENTERO
-			// format, in any letter case. A null arg throws here before the null branch in
-			// HandleOtherFormats can be reached.
-			if ((arg.GetType() == typeof(decimal) || arg.GetType() == typeof(int)) && format != null)
+			// format, in any letter case. A null arg goes on to the null branch in
+			// HandleOtherFormats.
+			if ((arg is decimal || arg is int) && format != null)
 			{
 				switch (format.ToUpper(System.Globalization.CultureInfo.InvariantCulture))
 				{

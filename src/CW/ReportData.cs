@@ -431,8 +431,7 @@ namespace EllaDex.IF.CW
             internal FiscalInvoicesFiscalCreditClass(string pTrama)
             {
                 // Only the empty string is skipped here. Null is not tested; ReportData never
-                // passes null, and any exception raised from it would be swallowed by the catch
-                // below anyway.
+                // passes null.
                 if (pTrama != string.Empty)
                 {
                     try
@@ -481,7 +480,7 @@ namespace EllaDex.IF.CW
                         }
 
                     }
-                    catch (Exception)
+                    catch (ArgumentOutOfRangeException)
                     {
 
                     }

@@ -93,8 +93,8 @@ namespace EllaDex.IF.CW
 
 
         /// <summary>
-        /// Only two lines are checked but seven are read; a shorter reply fails at the first
-        /// missing index, which throws IndexOutOfRangeException rather than the caught exception.
+        /// Only two lines are checked but seven are read; a shorter reply stops at the first
+        /// missing index and the later values keep their defaults.
         /// </summary>
         internal S2PrinterData(string trama)
         {
@@ -118,6 +118,10 @@ namespace EllaDex.IF.CW
                     }
                 }
                 catch (ArgumentOutOfRangeException)
+                {
+
+                }
+                catch (IndexOutOfRangeException)
                 {
 
                 }

@@ -205,21 +205,25 @@ namespace EllaDex.IF.CW
                         // Line 10 must hold at least 128 characters: flag i is read from positions
                         // 2i and 2i+1, e.g. flag 3 from characters 6-7.
                         Int32 total = 64;
-                        systemFlags = new Int32[total];
+                        Int32[] flags = new Int32[total];
                         int start = 0;
                        
                         for(int i=0 ; i<total ; i++)
                         {
                             // A line shorter than 128 characters throws
-                            // ArgumentOutOfRangeException, which is caught, leaving the array
-                            // partly filled and never passed to the setter.
-                            systemFlags[i] = Int32.Parse(temp[10].Substring(start, 2));
+                            // ArgumentOutOfRangeException, which is caught, so the partly filled
+                            // array is never passed to the setter.
+                            flags[i] = Int32.Parse(temp[10].Substring(start, 2));
                             start = start + 2;
                         }
-                        setSystemFlags0to63(systemFlags);
+                        setSystemFlags0to63(flags);
                     }
                 }
                 catch (ArgumentOutOfRangeException )
+                {
+
+                }
+                catch (IndexOutOfRangeException)
                 {
 
                 }

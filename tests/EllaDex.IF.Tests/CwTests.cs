@@ -40,6 +40,14 @@ namespace EllaDex.IF.Tests
             Printer.Reply("SC", "frame", Lines("SC", "2"));
             Assert.Equal(2, driver.GetSCPrinterData().Caja);
             Assert.Equal(s2Commands.Prepend("S1").Concat(new[] { "S3", "S4", "S5", "SC" }), Printer.Commands);
+
+            // Short replies keep the lines they hold; the rest stays at the defaults.
+            Printer.Reply("S2", "frame", Lines("S2" + Amount(10000), Amount(600), "000"));
+            S2PrinterData shortS2 = driver.GetS2PrinterData();
+            Assert.Equal((100.00, 6.00, "000", 0, 0.0), (shortS2.SubTotalBases, shortS2.SubTotalTax, shortS2.DataDummy, shortS2.QuantityArticles, shortS2.AmountPayable));
+            Printer.Reply("S3", "frame", Lines("S310600", "20900", "30150"));
+            S3PrinterData shortS3 = driver.GetS3PrinterData();
+            Assert.Equal((3, 1.50, 0, null), (shortS3.TypeTax3, shortS3.Tax3, shortS3.TypeTax4, shortS3.AllSystemFlags));
         }
 
         private static readonly string[] BasicTail = { "260314", "2130", "00000042", "260314", "2125", "00000003", "00000001", "00000040", "00000002", "00000004", "00000250", "00000030", "00000009", "00000000" };
@@ -117,6 +125,16 @@ namespace EllaDex.IF.Tests
             Assert.Equal(5, driver.GetZReport(new DateTime(2026, 3, 5), new DateTime(2026, 3, 16)).Single().BasicInfo.NumberOfReadingZReport);
             Assert.Equal(14.18, driver.GetZReport("20260305", "20260316").Single().OtherAccumulated.TotalDonations);
             Assert.Equal(new[] { "U0X2", "U0X3", "U0X4", "U0X5", "U3A000042000043", "U2A050326160326", "U2A050326160326" }, Printer.Commands);
+
+            // A malformed amount in the fiscal-credit invoices reaches the caller, as in the other invoice block.
+            string[] bad = report("0044", 3000);
+            bad[2] = bad[2].Replace(Amount(3101), "00000000031X1");
+            Printer.Reply("U3A", "report", bad);
+            Assert.Throws<FormatException>(() => driver.GetZReport(44, 44));
+            // A refused date range throws, as the other ranges do.
+            Printer.Reply("U2A", "nak");
+            Assert.Throws<PrinterException>(() => driver.GetZReport(new DateTime(2026, 3, 16), new DateTime(2026, 3, 5)));
+            Assert.Equal("The date can not be larger than the final date", driver.Estado);
         }
 
         [Fact]

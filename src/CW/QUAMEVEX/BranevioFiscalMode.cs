@@ -699,9 +699,8 @@ namespace EllaDex.IF.CW.QUAMEVEX
 				// this printer ID is collected.
 				foreach (string file in System.Linq.Enumerable.Order(Directory.GetFiles(Util.LocalPath(string.Format("C:\\FBOOK\\{0}\\{1}\\", d.ToString("yyyy"), d.ToString("MMM", System.Globalization.CultureInfo.CreateSpecificCulture("EN-US")))), string.Format("LV{0}{1}??.{2}", d.ToString("yy"), d.ToString("MM"), s))))
 				{
-					// Daily books are written in ISO-8859-15 but read back as ISO-8859-1. The two
-					// encodings differ only in a few characters.
-					using (fileStream = new StreamReader(file, System.Text.Encoding.GetEncoding("iso-8859-1")))
+					// Daily books are read back in ISO-8859-15, the encoding they are written in.
+					using (fileStream = new StreamReader(file, System.Text.Encoding.GetEncoding("iso-8859-15")))
 					{
 						readedFiles.Add(fileStream.ReadToEnd());
 					}
