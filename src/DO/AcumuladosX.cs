@@ -57,7 +57,7 @@ namespace EllaDex.IF.DO
         /// <summary>
         /// Line 0 is the exempt total, lines 1-5 are tax bases 1-5, and lines 6-10 are tax rates
         /// 1-5, in the same order as the fields. All values stay 0 for a null or empty reply, or
-        /// for one with fewer than seven lines.
+        /// for one with fewer than eleven lines.
         /// </summary>
         internal AcumuladosX(string trama)
         {
@@ -66,7 +66,7 @@ namespace EllaDex.IF.DO
                 try
                 {
                     string[] strArray = trama.Split(new char[] { '\n' });
-                    if (strArray.Length >= 7)
+                    if (strArray.Length >= 11)
                     {
                         this.cumulativeExc = Utilities.ToDouble(strArray[0]);
                         this.rateTaxBase1 = Utilities.ToDouble(strArray[1]);

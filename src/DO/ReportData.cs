@@ -135,6 +135,9 @@ namespace EllaDex.IF.DO
                     catch (ArgumentOutOfRangeException)
                     {
                     }
+                    catch (IndexOutOfRangeException)
+                    {
+                    }
                 }
             }
 
@@ -240,6 +243,9 @@ namespace EllaDex.IF.DO
                         }
                     }
                     catch (ArgumentOutOfRangeException)
+                    {
+                    }
+                    catch (IndexOutOfRangeException)
                     {
                     }
                 }
@@ -365,6 +371,9 @@ namespace EllaDex.IF.DO
                         }
                     }
                     catch (ArgumentOutOfRangeException)
+                    {
+                    }
+                    catch (IndexOutOfRangeException)
                     {
                     }
                 }
@@ -508,6 +517,9 @@ namespace EllaDex.IF.DO
                         }
                     }
                     catch (ArgumentOutOfRangeException)
+                    {
+                    }
+                    catch (IndexOutOfRangeException)
                     {
                     }
                 }

@@ -107,8 +107,8 @@ namespace EllaDex.IF.DO
 		}
 
 		/// <summary>
-		/// A reply with lines 0 and 1 but fewer than seven lines throws IndexOutOfRangeException
-		/// when line 2 or later is read, which is not caught here.
+		/// A reply with lines 0 and 1 but fewer than seven lines stops at the first missing line,
+		/// and the later values keep their defaults.
 		/// </summary>
 		internal S2PrinterData(String trama)
 		{
@@ -133,6 +133,10 @@ namespace EllaDex.IF.DO
                     }
                 }
                 catch (ArgumentOutOfRangeException)
+                {
+
+                }
+                catch (IndexOutOfRangeException)
                 {
 
                 }

@@ -206,6 +206,10 @@ namespace EllaDex.IF.DO
                 {
 
                 }
+                catch (IndexOutOfRangeException)
+                {
+
+                }
 			}
 		}
 	}

@@ -35,7 +35,7 @@ namespace EllaDex.IF.DO
                         // The last split element is left out, so a reply ending in a newline does
                         // not give an extra empty amount; with n lines the array holds n-1 values.
                         int nOfResults = words.Length-1;
-                        accumulatedMountsAllMeansOfPayment = new double[nOfResults];
+                        double[] amounts = new double[nOfResults];
                         int i = 0;
                         double tempVal=0;
                         for(; i < nOfResults; i++ )
@@ -51,9 +51,9 @@ namespace EllaDex.IF.DO
                             {
                                 tempVal = Utilities.ToDouble(word);
                             }
-                            accumulatedMountsAllMeansOfPayment[i] = tempVal;
+                            amounts[i] = tempVal;
                         }
-                        setAccumulatedMountsAllMeansOfPayment(accumulatedMountsAllMeansOfPayment);
+                        setAccumulatedMountsAllMeansOfPayment(amounts);
                     }
                 }
                 catch (ArgumentOutOfRangeException)

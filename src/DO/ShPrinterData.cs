@@ -85,6 +85,8 @@ namespace EllaDex.IF.DO {
             }
             catch (ArgumentOutOfRangeException) {
             }
+            catch (IndexOutOfRangeException) {
+            }
         }
     }
 }

@@ -47,6 +47,17 @@ namespace EllaDex.IF.Tests
             ShPrinterData sh = driver.GetSHPrinterData();
             Assert.Equal(("HKA80", "PCB2", "MCU3", "DO", "01"), (sh.ModelCode, sh.PcbCode, sh.McuCode, sh.Country, sh.Subversion));
             Assert.Equal(new[] { "S1", "S2", "S2E", "S21", "S22", "S23", "S24", "S25", "S3", "S4", "S5", "SC", "SH" }, Printer.Commands);
+
+            // Short replies keep the lines they hold; the rest stays at the defaults.
+            Printer.Reply("S2", "frame", Lines("S2" + Amount(10000), Amount(1800), "000"));
+            S2PrinterData shortS2 = driver.GetS2PrinterData();
+            Assert.Equal((18.00, "000", 0, 0.0), (shortS2.SubTotalTax, shortS2.DataDummy, shortS2.QuantityArticles, shortS2.AmountPayable));
+            Printer.Reply("S3", "frame", Lines("S311800", "21600", "30800"));
+            S3PrinterData shortS3 = driver.GetS3PrinterData();
+            Assert.Equal((3, 8.00, 0, null), (shortS3.TypeTax3, shortS3.Tax3, shortS3.TypeTax4, shortS3.AllSystemFlags));
+            Printer.Reply("SH", "frame", Lines("SH", "HKA80"));
+            sh = driver.GetSHPrinterData();
+            Assert.Equal(("HKA80", ""), (sh.ModelCode, sh.PcbCode));
         }
 
         private static string Basic(string z) => Lines(z, "260314", "2130", "00000042", "260314", "2125", "00000003", "00000001", "00000040", "00000002", "00000000", "");
@@ -83,6 +94,19 @@ namespace EllaDex.IF.Tests
             other = driver.GetZ04Report();
             Assert.Equal((6.00, 6.08, 6.19), (other.ITBISInvoiceExoneration, other.TotalMeanOfPayment1, other.TotalDonations));
 
+            // Short packages keep the lines they hold; the rest stays at the defaults.
+            Printer.Reply("U0X01", "report", Lines("0019", "260314", "2130", "00000042"));
+            Printer.Reply("U0X02", "report", Lines(Amounts(3, 700)));
+            Printer.Reply("U0X03", "report", Lines(Amounts(3, 800)));
+            Printer.Reply("U0X04", "report", Lines(Amounts(3, 900)));
+            basic = driver.GetX01Report();
+            Assert.Equal((19, 42, DateTime.MinValue), (basic.NumberOfLastZReport, basic.NumberOfLastTransaction, basic.LastTransactionDate));
+            invoices = driver.GetX02Report();
+            notes = driver.GetX03Report();
+            other = driver.GetX04Report();
+            Assert.Equal((7.02, 0.0, 8.02, 0.0, 9.02, 0.0), (invoices.Tax2InvoiceFinalClient, invoices.Tax3InvoiceFinalClient,
+                notes.Tax2CreditNoteFinalClient, notes.Tax3CreditNoteFinalClient, other.CancelledDocuments, other.ItemsReturns));
+
             Printer.Reply("U0X01", "nak");
             Assert.Throws<PrinterException>(() => driver.GetX01Report());
         }
@@ -97,6 +121,10 @@ namespace EllaDex.IF.Tests
             Assert.Equal(new[] { 2.00, 3.00, 4.00, 5.00 }, accumulators.Select(a => a.CumulativeExc));
             AcumuladosX x5 = accumulators[3];
             Assert.Equal((5.01, 5.05, 5.06, 5.10), (x5.RateTaxBase1, x5.RateTaxBase5, x5.TaxRate1, x5.TaxRate5));
+            // A reply short of the eleven values gives no totals rather than some of them.
+            Printer.Reply("U0X2", "report", Lines(Amounts(8, 200)));
+            AcumuladosX shortX2 = driver.GetX2Report();
+            Assert.Equal((0.0, 0.0), (shortX2.CumulativeExc, shortX2.TaxRate1));
 
             string[] two = { Basic("0042"), Invoices(100), Invoices(200), Others(300), Basic("0043"), Invoices(400), Invoices(500), Others(600) };
             Printer.Reply("U3A", "report", two);
@@ -107,7 +135,7 @@ namespace EllaDex.IF.Tests
                 byNumber[1].CreditNotesAccumulated.TotalCreditNoteFinalClient, byNumber[1].OtherAccumulated.ITBISInvoiceExoneration });
             Assert.Equal(42, driver.GetZReport(new DateTime(2026, 3, 5), new DateTime(2026, 3, 16)).Single().BasicInfo.NumberOfLastZReport);
             Assert.Equal(3.19, driver.GetZReport("20260305", "20260316").Single().OtherAccumulated.TotalDonations);
-            Assert.Equal(new[] { "U0X2", "U0X3", "U0X4", "U0X5", "U3A000042000043", "U2A050326160326", "U2A050326160326" }, Printer.Commands);
+            Assert.Equal(new[] { "U0X2", "U0X3", "U0X4", "U0X5", "U0X2", "U3A000042000043", "U2A050326160326", "U2A050326160326" }, Printer.Commands);
 
             Printer.Reply("U3A", "nak");
             Assert.Throws<PrinterException>(() => driver.GetZReport(43, 42));
