@@ -293,7 +293,7 @@ namespace EllaDex.IF.PA
                 case "7543":
                     return "MODO ASOCIACIÓN.";
                 default:
-                    return "TIPO DE RED NO IDENTIFICADA.";
+                    return "NO IDENTIFICADO.";
             }
         }
 

@@ -179,8 +179,8 @@ namespace EllaDex.IF.PA
                 {
                     string[] words = trama.Split('\n');
 
-                    // Seven fields are read, indexes 0 to 6, but only six are required. Six lines
-                    // raise IndexOutOfRangeException, which this catch does not handle.
+                    // Seven fields are read, indexes 0 to 6, but only six are required. With six
+                    // lines the document count stays 0.
                     if (words.Length >= 6)
                     {
                         setRUC(words[0].Substring(2));
@@ -197,6 +197,9 @@ namespace EllaDex.IF.PA
                     }
                 }
                 catch (ArgumentOutOfRangeException)
+                {
+                }
+                catch (IndexOutOfRangeException)
                 {
                 }
             }
@@ -351,16 +354,15 @@ namespace EllaDex.IF.PA
         #endregion
 
         /// <summary>
-        /// Exactly eight lines are expected, and the first has a 3-character prefix. Fewer lines
-        /// throw IndexOutOfRangeException out of the constructor. Split always returns at least one
-        /// element, so the length test is always true.
+        /// Exactly eight lines are expected, and the first has a 3-character prefix. A reply with
+        /// fewer lines leaves every header null.
         /// </summary>
         internal S8EPrinterData(string trama)
         {
             if (trama != null)
             {
                 string[] words = trama.Split('\n');
-                if (words.Length > 0)
+                if (words.Length >= 8)
                 {
                     setEncabezado1(words[0].Substring(3));
                     setEncabezado2(words[1]);
@@ -439,7 +441,7 @@ namespace EllaDex.IF.PA
             if (trama != null)
             {
                 string[] words = trama.Split('\n');
-                if (words.Length > 0)
+                if (words.Length >= 8)
                 {
                     setPiedeTicket1(words[0].Substring(3));
                     setPiedeTicket2(words[1]);
@@ -491,8 +493,8 @@ namespace EllaDex.IF.PA
 
         /// <summary>
         /// Line 0 is skipped, and lines 1 to 13 are codes or values in a fixed order. Coded fields
-        /// are mapped through GPRSDictionaries. An unknown code throws KeyNotFoundException, and
-        /// fewer lines throw IndexOutOfRangeException. Neither of these is caught here.
+        /// are mapped through GPRSDictionaries. An unknown code throws KeyNotFoundException, which
+        /// is not caught here; fewer lines leave the later fields at their defaults.
         /// </summary>
         internal SGPrinterData(string trama)
         {
@@ -523,6 +525,9 @@ namespace EllaDex.IF.PA
                         }
                     }
                     catch (ArgumentOutOfRangeException)
+                    {
+                    }
+                    catch (IndexOutOfRangeException)
                     {
                     }
                 }
@@ -625,7 +630,7 @@ namespace EllaDex.IF.PA
         #endregion
         /// <summary>
         /// Lines 1 to 3 hold the state code, the operating mode code and the firmware version. A
-        /// reply with only two lines throws IndexOutOfRangeException, which is not caught.
+        /// reply with only two lines leaves the later fields unset.
         /// </summary>
         internal SMPrinterData(string trama)
         {
@@ -644,6 +649,9 @@ namespace EllaDex.IF.PA
                 }
             }
             catch (ArgumentOutOfRangeException)
+            {
+            }
+            catch (IndexOutOfRangeException)
             {
             }
         }

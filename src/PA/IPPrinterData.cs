@@ -31,7 +31,7 @@ namespace EllaDex.IF.PA
 		
 		/// <summary>
 		/// Fields 0 to 3 are DHCP mode, IP address, subnet mask and gateway; a reply with two or
-		/// three lines throws IndexOutOfRangeException, which the catch does not handle.
+		/// three lines leaves the fields it lacks unset.
 		/// </summary>
 		internal IPPrinterData(string trama){
 			if(trama != null){
@@ -45,6 +45,7 @@ namespace EllaDex.IF.PA
 						this.puerta_enlace_predeterminada = data[3];
 					}
 				}catch(ArgumentOutOfRangeException){}
+				catch(IndexOutOfRangeException){}
 			}
 		}
 		internal String dhcp(String modo){

@@ -51,6 +51,10 @@ namespace EllaDex.IF.PA
             {
 
             }
+            catch (IndexOutOfRangeException)
+            {
+
+            }
         }// fin del constructor
     }
 }

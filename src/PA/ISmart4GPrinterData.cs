@@ -119,6 +119,10 @@ namespace EllaDex.IF.PA
             {
 
             }
+            catch (IndexOutOfRangeException)
+            {
+
+            }
         }// fin del constructor
 
         /// <summary>
@@ -150,7 +154,7 @@ namespace EllaDex.IF.PA
                 case "7543":
                     return "MODO ASOCIACIÓN.";
                 default:
-                    return "TIPO DE RED NO IDENTIFICADA.";
+                    return "NO IDENTIFICADO.";
             }
         }
 

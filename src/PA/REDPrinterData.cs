@@ -83,11 +83,12 @@ namespace EllaDex.IF.PA
 						this.nivel_señal2 = nivel(data[8]);
 					}
 				}catch(ArgumentOutOfRangeException){}
+				catch(IndexOutOfRangeException){}
 			}
 		}
 		/// <summary>
-		/// Codes are matched as exact strings, so "6" matches but "06" falls through to the
-		/// default.
+		/// Codes are matched as exact two-digit strings, so "06" matches but "6" falls through to
+		/// the default.
 		/// </summary>
 		internal String tipoSeguridad(String tipo){
 			switch(tipo){
@@ -97,7 +98,7 @@ namespace EllaDex.IF.PA
 				case "03" : return "WPA/WPA2.";
 				case "04" : return "WPS PBC.";
 				case "05" : return "WPS PIN.";
-				case "6" : return "WPA ENTERPRISE.";
+				case "06" : return "WPA ENTERPRISE.";
 				default : return "TIPO RED NO IDENTIFICADA."; 
 			}
 		}

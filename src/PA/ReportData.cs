@@ -174,6 +174,7 @@ namespace EllaDex.IF.PA
 						this.numberOfLastDNF = int.Parse(value[15]);
 					}
 				}catch(ArgumentOutOfRangeException){}
+				catch(IndexOutOfRangeException){}
 			}
 		}
 	}

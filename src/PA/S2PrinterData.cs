@@ -124,8 +124,8 @@ namespace EllaDex.IF.PA
 					// parsing.
 					string[] data= trama.Split('\n');
 
-					// Only ArgumentOutOfRangeException is caught, so a reply with too few lines or
-					// bad numbers still throws.
+					// A reply with too few lines keeps the values it holds; bad numbers still
+					// throw.
 					if(data.Length > 1){
 						this.setSubTotalBases(Utilities.ToDouble(data[0].Substring(2)));
 						this.setSubTotalTax(Utilities.ToDouble(data[1]));
@@ -136,6 +136,7 @@ namespace EllaDex.IF.PA
 						this.setDocumentType(int.Parse(data[6]));
 					}
 				}catch(ArgumentOutOfRangeException){}
+				catch(IndexOutOfRangeException){}
 			}
 		}
 	}

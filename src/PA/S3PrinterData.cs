@@ -74,8 +74,8 @@ namespace EllaDex.IF.PA
 			if(trama != null){
 				if(trama.Length > 0){
 					try{
-						// Only ArgumentOutOfRangeException is caught, so non-numeric fields throw
-						// out of the constructor.
+						// Short or missing fields are caught, but non-numeric fields throw out of
+						// the constructor.
 						string[] data= trama.Split('\n');
 
 						if(data.Length > 1){
@@ -100,6 +100,7 @@ namespace EllaDex.IF.PA
 							this.setSystemFlags(systemFlags);
 						}
 					}catch(ArgumentOutOfRangeException){}
+					catch(IndexOutOfRangeException){}
 				}
 			}
 		}

@@ -55,6 +55,11 @@ namespace EllaDex.IF.Tests
             Assert.Equal((1, 7.00, 2, 10.00, 3, 15.00), (s3.TypeTax1, s3.Tax1, s3.TypeTax2, s3.Tax2, s3.TypeTax3, s3.Tax3));
             Assert.Equal(new[] { 1, 2 }, s3.AllSystemFlags);
             Assert.Equal(new[] { "S2", "S2E", "S2A", "S2B", "S2C", "S2I", "S2I", "S3" }, Printer.Commands);
+
+            // A short reply keeps the lines it holds; the rest stays at the defaults.
+            Printer.Reply("S3", "frame", Lines("S310700", "21000"));
+            s3 = driver.GetS3PrinterData();
+            Assert.Equal((2, 10.00, 0, null), (s3.TypeTax2, s3.Tax2, s3.TypeTax3, s3.AllSystemFlags));
         }
 
         [Fact]
@@ -88,6 +93,16 @@ namespace EllaDex.IF.Tests
             Printer.Reply("SM", "frame", Lines("SM", "07", "02", "3.0.1"));
             SMPrinterData sm = driver.GetSMPrinterData();
             Assert.Equal(("Módulo inicializado.", "GPRS HTTP.", "3.0.1"), (sm.Estado_ismart_w, sm.Modo_operacion, sm.Version_firmware_w));
+
+            // Short replies keep the lines they hold; the rest stays at the defaults.
+            Printer.Reply("SM", "frame", Lines("SM", "07"));
+            sm = driver.GetSMPrinterData();
+            Assert.Equal(("Módulo inicializado.", null), (sm.Estado_ismart_w, sm.Version_firmware_w));
+            Printer.Reply("SG", "frame", Lines("SG", "0", "05", "E", "B", "0", "18", "0900"));
+            sg = driver.GetSGPrinterData();
+            Assert.Equal((9.00, 0, null), (sg.BatteryLevel, sg.LastUploadedReport, sg.IMEI));
+            Printer.Reply("S8E", "frame", "S8ELinea 1\nLinea 2");
+            Assert.Null(driver.GetS8EPrinterData().Header1);
         }
 
         private static string ZLine(string z, int first) => Lines(new[] { z, "260305", "2200" }.Concat(Amounts(7, first))
@@ -111,6 +126,11 @@ namespace EllaDex.IF.Tests
             Assert.Equal(44, driver.GetZReport(new DateTime(2026, 3, 5), new DateTime(2026, 3, 16)).Single().NumeroDelUltimoReporteZ);
             Assert.Equal(5.00, driver.GetZReport("20260305", "20260316").Single().TotalVentasExento);
             Assert.Equal(new[] { "U0X", "U0Z", "U3A000042000043", "U2A050326160326", "U2A050326160326" }, Printer.Commands);
+
+            // A short report keeps the lines it holds; the rest stays at the defaults.
+            Printer.Reply("U0X", "report", Lines("0019", "260305", "2200", Amount(100)));
+            x = driver.GetXReport();
+            Assert.Equal((19, 1.00, 0.0, 0), (x.NumeroDelUltimoReporteZ, x.TotalVentasExento, x.TotalImpuestoA, x.NumeroDeLaUltimaFactura));
 
             Printer.Reply("U0X", "nak");
             Assert.Throws<PrinterException>(() => driver.GetXReport());
@@ -157,6 +177,19 @@ namespace EllaDex.IF.Tests
             IPPrinterData ip = driver.GetIPPrinterData();
             Assert.Equal(("DESHABILITADO.", "10.1.2.40", "255.255.0.0"), (ip.Modo_DHCP, ip.Direcc_ip, ip.Mascara_subred));
             Assert.Equal(new[] { "WM13", "WM13", "WM15", "WM15", "WM14", "WM12" }, Printer.Commands);
+
+            // Short replies keep the lines they hold; the rest stays at the defaults.
+            Printer.Reply("WM13", "wifi", Lines("WM13", "HW1", "FW2", "7543", "IMEI"));
+            ismart = driver.GetISmart4GPrinterData();
+            Assert.Equal(("FW2", "MODO ASOCIACIÓN.", null), (ismart.FirmwareVersion, ismart.Status, ismart.RUC));
+            Printer.Reply("WM15", "wifi", Lines("WM15", "internet.movil", "usuario"));
+            network = driver.GetISmart4GNetworkData();
+            Assert.Equal(("internet.movil", null), (network.APN_Name, network.APN_Network));
+            red = driver.GetREDPrinterData();
+            Assert.Equal(("internet.movil", "NO IDENTIFICADO.", null), (red.Nombre_red1, red.Estado_conex_red1, red.Nivel_señal1));
+            Printer.Reply("WM12", "wifi", Lines("0", "10.1.2.40"));
+            ip = driver.GetIPPrinterData();
+            Assert.Equal(("DESHABILITADO.", null), (ip.Modo_DHCP, ip.Puerta_enlace_predeterminada));
         }
     }
 }
