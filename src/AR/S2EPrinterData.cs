@@ -53,8 +53,8 @@ namespace EllaDex.IF.AR {
         internal S2EPrinterData(string trama) {
             // Null, empty and one-character frames leave every property at its default.
             if(trama != null && trama.Length > 1) {
-                // Only ArgumentOutOfRangeException is caught, so a short first line is skipped
-                // quietly. Parse errors and missing lines still throw.
+                // A short first line or a missing line is skipped quietly. Parse errors still
+                // throw.
                 try {
                     string[] _tramaSeparada = trama.Split('\n');
                     if(_tramaSeparada.Length > 1) {
@@ -98,6 +98,7 @@ namespace EllaDex.IF.AR {
                         this.DocumentType = int.Parse(_tramaSeparada[_currentPosition]);
                     }
                 } catch(ArgumentOutOfRangeException) {
+                } catch(IndexOutOfRangeException) {
                 }
             }
         }

@@ -56,9 +56,8 @@ namespace EllaDex.IF.AR {
         internal S2GPrinterData(string trama) {
             // Null, empty and one-character frames leave every property at its default.
             if(trama != null && trama.Length > 1) {
-                // Only ArgumentOutOfRangeException is caught, so a first line shorter than three
-                // characters is skipped quietly. Format errors, and a frame with too few lines,
-                // still throw.
+                // A first line shorter than three characters, or a frame with too few lines, is
+                // skipped quietly. Format errors still throw.
                 try {
                     string[] _tramaSeparada = trama.Split('\n');
                     if(_tramaSeparada.Length > 1) {
@@ -100,6 +99,7 @@ namespace EllaDex.IF.AR {
                         this.DocumentType = int.Parse(_tramaSeparada[_currentPosition]);
                     }
                 } catch(ArgumentOutOfRangeException) {
+                } catch(IndexOutOfRangeException) {
                 }
             }
         }

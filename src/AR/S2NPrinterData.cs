@@ -55,8 +55,8 @@ namespace EllaDex.IF.AR {
         internal S2NPrinterData(string trama) {
             // Null, empty and one-character frames leave every property at its default.
             if(trama != null && trama.Length > 1) {
-                // Only ArgumentOutOfRangeException is caught, so a first line under three
-                // characters is skipped quietly. Bad numbers and missing lines still throw.
+                // A first line under three characters or a missing line is skipped quietly. Bad
+                // numbers still throw.
                 try {
                     string[] _tramaSeparada = trama.Split('\n');
                     if(_tramaSeparada.Length > 1) {
@@ -100,6 +100,7 @@ namespace EllaDex.IF.AR {
                         this.DocumentType = int.Parse(_tramaSeparada[_currentPosition]);
                     }
                 } catch(ArgumentOutOfRangeException) {
+                } catch(IndexOutOfRangeException) {
                 }
             }
         }

@@ -58,8 +58,8 @@ namespace EllaDex.IF.AR
 		}
 
 		/// <summary>
-		/// Parses the subtotal reply by position. Only an ArgumentOutOfRangeException is swallowed,
-		/// so an index past the end or a non-numeric field still propagates to the caller.
+		/// Parses the subtotal reply by position. A short or missing field is swallowed; a
+		/// non-numeric field still propagates to the caller.
 		/// </summary>
 		internal S2PrinterData(string trama)
 		{
@@ -72,8 +72,8 @@ namespace EllaDex.IF.AR
 					{
 						'\n'
 					});
-					// Only two fields are required, yet eight are read. A shorter reply throws an
-					// IndexOutOfRangeException.
+					// Only two fields are required, yet eight are read. A shorter reply stops at the
+					// first missing field.
 					bool flag2 = array.Length > 1;
 					if (flag2)
 					{
@@ -99,6 +99,9 @@ namespace EllaDex.IF.AR
 					}
 				}
 				catch (ArgumentOutOfRangeException)
+				{
+				}
+				catch (IndexOutOfRangeException)
 				{
 				}
 			}

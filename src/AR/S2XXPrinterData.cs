@@ -58,8 +58,7 @@ namespace EllaDex.IF.AR {
                 try {
                     string[] _tramaSeparada = trama.Split('\n');
                     // Only two lines are required here, yet nine are read. A short frame stops at
-                    // the first missing index, and that IndexOutOfRangeException is not the caught
-                    // type.
+                    // the first missing index.
                     if(_tramaSeparada.Length > 1) {
                         int _currentPosition = 0;
                         // Get and Set ImposedSalesSubtotal
@@ -105,6 +104,7 @@ namespace EllaDex.IF.AR {
                         this.DocumentType = int.Parse(_tramaSeparada[_currentPosition]);
                     }
                 } catch(ArgumentOutOfRangeException) {
+                } catch(IndexOutOfRangeException) {
                 }
             }
         }

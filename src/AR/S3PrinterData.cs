@@ -334,8 +334,7 @@ namespace EllaDex.IF.AR
 						'\n'
 					});
 					// The check requires only two fields, but indexes 0 through 10 are read. Fewer
-					// than eleven fields throws an IndexOutOfRangeException, which the catch does
-					// not handle.
+					// than eleven fields stops at the first missing one.
 					bool flag2 = array.Length > 1;
 					if (flag2)
 					{
@@ -376,6 +375,9 @@ namespace EllaDex.IF.AR
 					}
 				}
 				catch (ArgumentOutOfRangeException)
+				{
+				}
+				catch (IndexOutOfRangeException)
 				{
 				}
 			}

@@ -98,6 +98,17 @@ namespace EllaDex.IF.Tests
             Assert.Equal("MICR-77", driver.GetS7PrinterData().MICR);
             string[] texts = Enumerable.Range(1, 8).Select(i => "Texto " + i).ToArray();
             AssertHeadersAndFooters(driver, texts);
+
+            // Short S2 and S3 replies keep the lines they hold; the rest stays at the defaults.
+            Printer.Reply("S2", "frame", Lines("S2 " + Amount(100), Amount(200)));
+            s2 = driver.GetS2PrinterData();
+            Assert.Equal((2.00, 0.0), (s2.NotImposedSalesSubTotal, s2.ImposedSalesSubTotal));
+            Printer.Reply("S201", "frame", Lines("S201 " + Amount(300), "F1"));
+            S2XXPrinterData rate1 = driver.GetS21PrinterData();
+            Assert.Equal((3.00, "F1", null), (rate1.ImposedSalesSubtotal, rate1.FixedField1, rate1.FixedField2));
+            Printer.Reply("S3", "frame", Lines("S352100", "51050"));
+            s3 = driver.GetS3PrinterData();
+            Assert.Equal((5, 10.50, 0, null), (s3.TypeTax2, s3.Tax2, s3.TypeTax3, s3.AllSystemFlags));
         }
 
         /// <summary>Lines of a report package: first, first + 1, ...</summary>
