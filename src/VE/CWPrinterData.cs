@@ -276,8 +276,7 @@ namespace EllaDex.IF.VE
 
         /// <summary>
         /// Index 0 of the reply is skipped, and positions 1–22 are read in order. A reply with
-        /// fewer than 23 lines throws IndexOutOfRangeException, which is not caught, and fields
-        /// read before that point stay set.
+        /// fewer than 23 lines keeps the fields read before the missing line.
         /// </summary>
         internal CWPrinterData(String trama)
         {
@@ -321,7 +320,8 @@ namespace EllaDex.IF.VE
                     }
                 }
             }
-            catch (ArgumentOutOfRangeException) { };
+            catch (ArgumentOutOfRangeException) { }
+            catch (IndexOutOfRangeException) { }
         }
 
         /// <summary>
@@ -377,9 +377,8 @@ namespace EllaDex.IF.VE
                     return "MODO BAJA .";
                 case "7543":
                     return "MODO ASOCIACIÓN.";
-                // An unknown state returns the same text used for an unknown network type.
                 default:
-                    return "TIPO RED NO IDENTIFICADA.";
+                    return "NO IDENTIFICADO.";
             }
         }
 

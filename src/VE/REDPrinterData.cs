@@ -74,7 +74,7 @@ namespace EllaDex.IF.VE
                 case "03": return "WPA/WPA2.";
                 case "04": return "WPS PBC.";
                 case "05": return "WPS PIN.";
-                case "6": return "WPA ENTERPRISE.";
+                case "06": return "WPA ENTERPRISE.";
                 default: return "TIPO RED NO IDENTIFICADA.";
             }
         }

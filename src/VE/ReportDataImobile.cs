@@ -283,9 +283,8 @@ namespace EllaDex.IF.VE
 				// The 328-character limit is the only thing that tells the two layouts apart, so a
 				// reply's length must stay on the correct side of it.
 				if (trama.Length <= 328) {														//Proceso de Impresora Fiscal Imobile
-					// Only ArgumentOutOfRangeException is caught. A short line passed to Substring
-					// ends parsing quietly and keeps the fields already set. A missing array index
-					// (IndexOutOfRangeException) or a non-numeric value (FormatException) still
+					// A short line passed to Substring or a missing array index ends parsing quietly
+					// and keeps the fields already set. A non-numeric value (FormatException) still
 					// reaches the caller.
 					try {
 						string[] arrValores = trama.Split('\n');
@@ -350,8 +349,6 @@ namespace EllaDex.IF.VE
 
 							this.numberOfLastCreditNote = System.Int32.Parse(arrValores[19]);
 							this.numberOfLastNonFiscal = System.Int32.Parse(arrValores[20]);
-							// Index 21 must exist. Otherwise IndexOutOfRangeException escapes the
-							// catch below.
 							this.hashImobile = arrValores[21];
 
 							// These are cleared explicitly even though no reply value feeds them.
@@ -361,6 +358,7 @@ namespace EllaDex.IF.VE
 						}
 					}
 					catch (System.ArgumentOutOfRangeException) { }
+					catch (System.IndexOutOfRangeException) { }
 				}
 				else {
 					//Proceso para Impresora fiscal Bematech MP4000-TH
@@ -444,8 +442,6 @@ namespace EllaDex.IF.VE
 
 							this.additionalRateDevolution = Utilities.ToDouble(arrValores[28]);
 							this.additionalRateTaxDevolution = Utilities.ToDouble(arrValores[29]);
-							// Index 30 must exist. A shorter reply throws
-							// IndexOutOfRangeException, which is not caught here.
 							this.hashImobile = arrValores[30];
 										
 							this.general1Tax = 0;
@@ -454,6 +450,7 @@ namespace EllaDex.IF.VE
 						}
 					}
 					catch (System.ArgumentOutOfRangeException) { }
+					catch (System.IndexOutOfRangeException) { }
 				}
 				
 			}

@@ -160,6 +160,9 @@ namespace EllaDex.IF.VE
 					catch (System.ArgumentOutOfRangeException )
 					{
 					}
+					catch (System.IndexOutOfRangeException)
+					{
+					}
 				}
 				else
 				{
@@ -179,6 +182,9 @@ namespace EllaDex.IF.VE
 						}
 					}
 					catch (System.ArgumentOutOfRangeException )
+					{
+					}
+					catch (System.IndexOutOfRangeException)
 					{
 					}
 				}

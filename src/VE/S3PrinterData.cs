@@ -128,9 +128,9 @@ namespace EllaDex.IF.VE
                 {
                     String[] aDate = trama.Split('\n');
 
-                    // A five-line reply carries no transaction-tax line, so the flags are on the
-                    // fourth line. Any other count is read with the flags on the fifth line.
-                    if (aDate.Length == 5)
+                    // A reply of up to five lines carries no transaction-tax line, so the flags are
+                    // on the fourth line. A longer one is read with the flags on the fifth line.
+                    if (aDate.Length <= 5)
                     {
                         // Only the first line has two leading characters before the type digit.
                         // Lines two to four start with the digit, and the rest of the line is the
@@ -181,6 +181,9 @@ namespace EllaDex.IF.VE
                     }
                 }
                 catch (ArgumentOutOfRangeException)
+                {
+                }
+                catch (IndexOutOfRangeException)
                 {
                 }
             }

@@ -48,8 +48,8 @@ namespace EllaDex.IF.VE
             {
                 // Trama de respuesta
                 tramaArr = trama.Split('\n');
-                // Two lines pass this check but index 2 is still read; an IndexOutOfRangeException
-                // from that is not the caught type and escapes.
+                // Two lines pass this check but index 2 is still read; a two-line reply leaves the
+                // third bit null.
                 if (tramaArr.Length > 1)
                 {
                     try
@@ -61,6 +61,10 @@ namespace EllaDex.IF.VE
                         setBit_Validacion(tramaArr[2]);
                     }
                     catch (ArgumentOutOfRangeException ex)
+                    {
+
+                    }
+                    catch (IndexOutOfRangeException)
                     {
 
                     }

@@ -114,9 +114,9 @@ namespace EllaDex.IF.VE
 				try {
 					string[] arrValores = trama.Split('\n');
 					if (arrValores.Length > 1) {
-						// A code missing from a dictionary throws KeyNotFoundException. A reply
-						// with fewer than 14 lines throws IndexOutOfRangeException. Neither is
-						// caught by the handler below.
+						// A code missing from a dictionary throws KeyNotFoundException, which the
+						// handlers below do not catch. A reply with fewer than 14 lines keeps the
+						// fields set before the missing line.
 						setModuleResponse(auxDictionary.dictionaryModuleResponse[arrValores[1]]);
 						setTransmisionStatus(auxDictionary.dictionaryTransmisionStatus[arrValores[2]]);
 						setErrorSignal(auxDictionary.dictionaryErrorSignal[arrValores[3]]);
@@ -134,6 +134,7 @@ namespace EllaDex.IF.VE
 						setTransAct(auxDictionary.dictionaryTransmisionAct[arrValores[13]]);
 					}
 				} catch (System.ArgumentOutOfRangeException) { }
+				catch (System.IndexOutOfRangeException) { }
 			}
 		}
 	}

@@ -48,9 +48,8 @@ namespace EllaDex.IF.VE
 
 
             /// <summary>
-            /// Index 0 is skipped. A reply with fewer than four lines throws
-            /// IndexOutOfRangeException, which is not caught, after any earlier fields have been
-            /// set.
+            /// Index 0 is skipped. A reply with fewer than four lines keeps the fields set before
+            /// the missing line.
             /// </summary>
             internal SMPrinterData(String trama)
             {
@@ -70,7 +69,8 @@ namespace EllaDex.IF.VE
                         }
                     }
                 }
-                catch (ArgumentOutOfRangeException) { };
+                catch (ArgumentOutOfRangeException) { }
+                catch (IndexOutOfRangeException) { }
             }
 
             /// <summary>

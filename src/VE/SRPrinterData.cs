@@ -46,8 +46,7 @@ namespace EllaDex.IF.VE
         }
 
         /// <summary>
-        /// A reply with fewer than four lines throws IndexOutOfRangeException, which is not caught
-        /// here.
+        /// A reply with fewer than four lines leaves the fields it lacks unset.
         /// </summary>
         internal SRPrinterData(String trama)
             {
@@ -69,7 +68,8 @@ namespace EllaDex.IF.VE
                         }
                     }
                 }
-                catch (ArgumentOutOfRangeException) { };
+                catch (ArgumentOutOfRangeException) { }
+                catch (IndexOutOfRangeException) { }
             }
         }
     }

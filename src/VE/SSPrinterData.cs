@@ -20,7 +20,7 @@ namespace EllaDex.IF.VE
 
         /// <summary>
         /// A null reply leaves both properties null. A single-line reply sets both to empty
-        /// strings. A two-line reply throws IndexOutOfRangeException when reading index 2.
+        /// strings. A two-line reply leaves AnnualInspectionDateBlock null.
         /// </summary>
         internal SSPrinterData(String trama)
         {
@@ -48,7 +48,8 @@ namespace EllaDex.IF.VE
                     }
                 }
             }
-            catch (ArgumentOutOfRangeException) { };
+            catch (ArgumentOutOfRangeException) { }
+            catch (IndexOutOfRangeException) { }
         }
     }
 }

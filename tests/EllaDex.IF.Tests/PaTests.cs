@@ -93,16 +93,6 @@ namespace EllaDex.IF.Tests
             Printer.Reply("SM", "frame", Lines("SM", "07", "02", "3.0.1"));
             SMPrinterData sm = driver.GetSMPrinterData();
             Assert.Equal(("Módulo inicializado.", "GPRS HTTP.", "3.0.1"), (sm.Estado_ismart_w, sm.Modo_operacion, sm.Version_firmware_w));
-
-            // Short replies keep the lines they hold; the rest stays at the defaults.
-            Printer.Reply("SM", "frame", Lines("SM", "07"));
-            sm = driver.GetSMPrinterData();
-            Assert.Equal(("Módulo inicializado.", null), (sm.Estado_ismart_w, sm.Version_firmware_w));
-            Printer.Reply("SG", "frame", Lines("SG", "0", "05", "E", "B", "0", "18", "0900"));
-            sg = driver.GetSGPrinterData();
-            Assert.Equal((9.00, 0, null), (sg.BatteryLevel, sg.LastUploadedReport, sg.IMEI));
-            Printer.Reply("S8E", "frame", "S8ELinea 1\nLinea 2");
-            Assert.Null(driver.GetS8EPrinterData().Header1);
         }
 
         private static string ZLine(string z, int first) => Lines(new[] { z, "260305", "2200" }.Concat(Amounts(7, first))

@@ -58,6 +58,14 @@ namespace EllaDex.IF.Tests
             S2PrinterData shortS2 = driver.GetS25PrinterData();
             Assert.Equal((50.00, 8.00, 58.00), (shortS2.SubTotalBases, shortS2.SubTotalTax, shortS2.AmountPayable));
             Assert.Equal((2, 3, 0L), (shortS2.NumberPaymentsMade, shortS2.Condition, shortS2.QuantityArticles));
+
+            // Replies cut short keep the lines they hold, in both layouts; the rest stays at the defaults.
+            Printer.Reply("S2", "frame", Lines("S2" + Amount(10000), Amount(1600), Amount(0), "00000000003", Amount(11600), "0001"));
+            S2PrinterData cut = driver.GetS2PrinterData();
+            Assert.Equal((116.00, 1, 0), (cut.AmountPayable, cut.NumberPaymentsMade, cut.TypeDocument));
+            Printer.Reply("S2", "frame", Lines("S2" + Amount(5000), "000800", "000"));
+            cut = driver.GetS2PrinterData();
+            Assert.Equal((8.00, 0.0), (cut.SubTotalTax, cut.AmountPayable));
         }
 
         [Fact]
@@ -73,6 +81,11 @@ namespace EllaDex.IF.Tests
             Assert.Equal((1, 12.00, 1, 9.00, 1, 22.00), (s3.TypeTax1, s3.Tax1, s3.TypeTax2, s3.Tax2, s3.TypeTax3, s3.Tax3));
             Assert.Equal((2, 3.00), (s3.TypeTaxIGTF, s3.TaxIGTF));
             Assert.Equal(new[] { 7, 0 }, s3.AllSystemFlags);
+            // Four lines with no closing line feed: still no transaction-tax line.
+            Printer.Reply("S3", "frame", Lines("S3201600", "20800", "23100", "0001020304"));
+            s3 = driver.GetS3PrinterData();
+            Assert.Equal((0, 0.0), (s3.TypeTaxIGTF, s3.TaxIGTF));
+            Assert.Equal(new[] { 0, 1, 2, 3, 4 }, s3.AllSystemFlags);
 
             Printer.Reply("S4", "frame", Lines("S4" + Amount(10000), Amount(2050), Amount(0), ""));
             Assert.Equal(new[] { 100.00, 20.50, 0 }, driver.GetS4PrinterData().AccumulatedMountsAllMeansOfPayment);
@@ -122,6 +135,14 @@ namespace EllaDex.IF.Tests
             Printer.Reply("SS", "frame", Lines("SS", "150327", "010427"));
             SSPrinterData ss = driver.GetSSPrinterData();
             Assert.Equal(("150327", "010427"), (ss.AnnualInspectionDate, ss.AnnualInspectionDateBlock));
+
+            // Short replies keep the lines they hold; the rest stays at the defaults.
+            Printer.Reply("SR", "frame", Lines("SR", "Z7A"));
+            sr = driver.GetSRPrinterData();
+            Assert.Equal(("Z7A", null), (sr.Prefijo_mf, sr.Pais_mf));
+            Printer.Reply("SS", "frame", Lines("SS", "150327"));
+            ss = driver.GetSSPrinterData();
+            Assert.Equal(("150327", null), (ss.AnnualInspectionDate, ss.AnnualInspectionDateBlock));
         }
 
         /// <summary>The head of a Z report line: number, Z date and time, last invoice, its date and time.</summary>
@@ -212,6 +233,11 @@ namespace EllaDex.IF.Tests
             Assert.Equal((6, 8, 9, 10, new string('b', 40)), (b.NumberOfLastZReport, b.NumberOfLastDebitNote, b.NumberOfLastCreditNote, b.NumberOfLastNonFiscal, b.HashImobile));
             Assert.Equal(new DateTime(2026, 3, 14, 21, 30, 0), b.ZReportDate);
             Assert.Equal((8.00, 8.07, 8.20), (b.FreeSalesTax, b.FreeTaxDebit, b.AdditionalRateTaxDevolution));
+
+            // A report cut short keeps the lines it holds; the rest stays at the defaults.
+            Printer.Reply("U7A", "report", Lines("0007", "260310", "00000100", "260310", "1755", Amount(700)));
+            ReportDataImobile cut = driver.GetZReport_imobile(7, 7).Single();
+            Assert.Equal((7, 7.00, 0.0, null), (cut.NumberOfLastZReport, cut.FreeSalesTax, cut.GeneralRate1Sale, cut.HashImobile));
         }
 
         [Fact]
@@ -263,6 +289,10 @@ namespace EllaDex.IF.Tests
             Assert.Equal(("Casa", "TIPO RED NO IDENTIFICADA.", "CONECTADO SIN INTERNET."), (cw.Nombre_red2, cw.Tipo_seguridad_red2, cw.Estado_conex_red2));
             Assert.Equal(("STATION.", "tienda.local", "DESHABILITADO."), (cw.Modo_operacion, cw.Dominio, cw.Modo_DHCP));
             Assert.Equal(("10.1.2.30", "255.255.0.0"), (cw.Direcc_ip, cw.Mascara_subred));
+            // A short reply keeps the lines it holds; the rest stays at the defaults.
+            Printer.Reply("WM13", "wifi", Lines("WM13", "HW2", "FW3.1", "7E7E", "AA:BB:CC:DD:EE:FF"));
+            cw = driver.GetCWPrinterData();
+            Assert.Equal(("HW2", "MODO CONFIGURACIÓN.", null), (cw.Version_hardware_w, cw.Estado_ismart_w, cw.Rif));
 
             Printer.Reply("WM14", "wifi", Lines("srv.example", "svc", "upd.example", "updsvc"));
             URLPrinterData url = driver.GetURLPrinterData();
@@ -276,7 +306,7 @@ namespace EllaDex.IF.Tests
             Printer.Reply("WD13", "wifi", Lines("1.0", "Dongle-7", "1234", "00:11:22:33:44:55", "9600"));
             CDPrinterData cd = driver.GetCDPrinterData();
             Assert.Equal(("1.0", "Dongle-7", "1234", "00:11:22:33:44:55"), (cd.Version_Dongle_Bluetooth, cd.Nombre_Dongle_Bluetooth, cd.Pin_Dongle_Bluetooth, cd.Addres_Dongle_Bluetooth));
-            Assert.Equal(new[] { "WM12", "WM13", "WM14", "WM15", "WD13" }, Printer.Commands);
+            Assert.Equal(new[] { "WM12", "WM13", "WM13", "WM14", "WM15", "WD13" }, Printer.Commands);
         }
     }
 }
