@@ -213,17 +213,20 @@ namespace EllaDex.IF
 			}
 			catch (IOException e)
 			{
-				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				ReiniciarVariables();
 				return false;
 			}
 			catch (ArgumentNullException e)
 			{
-				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				ReiniciarVariables();
 				return false;
+			}
+			finally
+			{
+				// Also restored when the probe throws, so later commands keep the caller's timeout.
+				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 			}
         }//public bool CheckFPrinter()
 
@@ -513,7 +516,6 @@ namespace EllaDex.IF
 			}
 			catch (IOException e)
 			{
-				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				DarStatus_Error(0, 0x80);
 				ReiniciarVariables();
@@ -521,7 +523,6 @@ namespace EllaDex.IF
 			}
 			catch (ArgumentNullException e)
 			{
-				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				DarStatus_Error(0, 0x80);
 				ReiniciarVariables();
@@ -529,11 +530,15 @@ namespace EllaDex.IF
 			}
 			catch (Exception e)
 			{
-				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 				estado = "Error... " + e.Message;
 				DarStatus_Error(0, 0x91);
 				ReiniciarVariables();
 				return false;
+			}
+			finally
+			{
+				// Also restored when the probe throws, so later commands keep the caller's timeout.
+				_SerialPortReceiveTimeout = _iSerialPortReceiveTimeout;
 			}
         }//Public int ReadfpStatus
 
