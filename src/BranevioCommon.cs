@@ -184,7 +184,7 @@ namespace EllaDex.IF
 			else if (!Port.IsOpen)
 				return false;
 
-            byte[] ReturnBytes = new byte[20];
+            byte[] ReturnBytes;
             int countread;
 
             // The receive timeout is shortened to 2 just for the ENQ probe so a missing printer is
@@ -465,7 +465,7 @@ namespace EllaDex.IF
 			int _iSerialPortReceiveTimeout = _SerialPortReceiveTimeout;
 			try
 			{
-				byte[] ReturnBytes = new byte[20];
+				byte[] ReturnBytes;
 
 				_SerialPortReceiveTimeout = 2;
 
@@ -615,11 +615,11 @@ namespace EllaDex.IF
                 try
                 {
                     char[] Data = json.ToCharArray();
-                    var responseBytes = new byte[51200];
+                    byte[] responseBytes;
                     int sr_ret = SerialPortWriteAndRead(Data, out responseBytes, true, true);
                     if (sr_ret > 0)
                     {
-                        // The whole 51200-byte buffer is decoded as Latin-9. The result is
+                        // The whole reply buffer is decoded as Latin-9. The result is
                         // returned only if it looks like [{"code":"…","message":"…"}].
                         var retval = LATIN9.GetString(responseBytes);
                         if (this.IsValidResponseJson(retval))
@@ -664,7 +664,7 @@ namespace EllaDex.IF
                         char[] Data = this.Mensaje.ToCharArray();
 
                         Data[Data.Length - 1] = Do_XOR(json);
-                        var byteResponse = new byte[51200];
+                        byte[] byteResponse;
 
                         if (SerialPortWriteAndRead(Data, out byteResponse, true, true) > 0)
                         {

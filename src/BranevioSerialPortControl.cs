@@ -746,11 +746,9 @@ namespace EllaDex.IF
             Port.DiscardInBuffer();
             Port.DiscardOutBuffer();
 
-            byte[] cTramaBytes = new byte[cTrama.Length];
-            Encoding InvFiscal = Encoding.GetEncoding("iso-8859-15");
             // Latin-9 is single-byte, so the array is as long as cTrama and the Write below can
             // use cTrama.Length as its count.
-            cTramaBytes = InvFiscal.GetBytes(cTrama);
+            byte[] cTramaBytes = LATIN9.GetBytes(cTrama);
 
             // Both are reset before the write. The reply can complete on the event thread before
             // Write returns, so resetting afterwards could discard it.
@@ -789,8 +787,7 @@ namespace EllaDex.IF
                 //depurador
                 if (_serverDebug)
                 {
-                    byte[] bDataw = new byte[cTrama.Length];
-                    bDataw = LATIN9.GetBytes(cTrama);
+                    byte[] bDataw = LATIN9.GetBytes(cTrama);
                     AddLogTCP(cTrama.Length, true, bDataw);
                 }
 
@@ -811,8 +808,6 @@ namespace EllaDex.IF
                     }
                     else
                     {
-                        byte[] bDatar1 = new byte[_emptyBuffer.Length];
-                        Array.Copy(_emptyBuffer, bDatar1, _emptyBuffer.Length);
                         AddLogTCPException("No hubo respuesta del equipo.", false);
                     }
                 }
@@ -865,9 +860,7 @@ namespace EllaDex.IF
             // The checksum is the XOR of every byte after an optional leading STX up to the first
             // ETX, then XORed with ETX, so ETX counts as part of the sum. Example: "A1" gives 0x41
             // ^ 0x31 = 0x70, and 0x70 ^ 0x03 = 0x73 ('s').
-            byte[] cTramaBytes = new byte[sCMD.Length];
-            Encoding InvFiscal = Encoding.GetEncoding("iso-8859-15");
-            cTramaBytes = InvFiscal.GetBytes(sCMD);
+            byte[] cTramaBytes = LATIN9.GetBytes(sCMD);
             // -1 marks that no byte has been taken yet, so the first counted byte seeds the value.
             int xor = -1;
             int scmdxor = 0;
@@ -919,7 +912,6 @@ namespace EllaDex.IF
         /// <returns></returns>
         protected int SendCmd_Archivos(string sCMD, out byte[] bResp)
         {
-            Do_XOR(sCMD);
             // The frame is STX, the command, ETX and one checksum char, and the trailing space
             // only reserves that slot. Example: "A1" becomes 02 41 31 03 73.
             Mensaje = this.STX.ToString() + sCMD + this.ETX.ToString() + " ";
@@ -1131,25 +1123,25 @@ namespace EllaDex.IF
                 descripError = "No Answer";
                 ErroValid = false;
             }
-            else if (er == (byte)0x90)
+            else if (er == 0x90)
             {
                 error = "144";
                 descripError = "LRC Error";
                 ErroValid = false;
             }
-            else if (er == (byte)0x91)
+            else if (er == 0x91)
             {
                 error = "145";
                 descripError = "Intern API Error";
                 ErroValid = false;
             }
-            else if (er == (byte)0x99)
+            else if (er == 0x99)
             {
                 error = "153";
                 descripError = "Opening File Error";
                 ErroValid = false;
             }
-            else if (er == (byte)0x47)
+            else if (er == 0x47)
             {
                 error = "71";
                 descripError = "No paper detected";
@@ -1212,7 +1204,7 @@ namespace EllaDex.IF
             if (!Port.IsOpen)
                 return false;
             Port.RtsEnable = true;
-            long time = (long)timeoutInMilliseconds;
+            long time = timeoutInMilliseconds;
             long mark = 0;
             Stopwatch SerialTimeout = new Stopwatch();
             SerialTimeout.Start();
@@ -1246,7 +1238,7 @@ namespace EllaDex.IF
             if (!Port.IsOpen)
                 return false;
             Port.DtrEnable = true;
-            long time = (long)timeoutInMilliseconds;
+            long time = timeoutInMilliseconds;
             long mark = 0;
             Stopwatch SerialTimeout = new Stopwatch();
             SerialTimeout.Start();
@@ -1503,9 +1495,7 @@ namespace EllaDex.IF
             Port.DiscardInBuffer();
             Port.DiscardOutBuffer();
 
-            byte[] cTramaBytes = new byte[cTrama.Length];
-            Encoding InvFiscal = Encoding.GetEncoding("iso-8859-15");
-            cTramaBytes = InvFiscal.GetBytes(cTrama);
+            byte[] cTramaBytes = LATIN9.GetBytes(cTrama);
 
             _dataReady = false;
             PortReceiveStatus = _SerialPortReceiveStatus.Espera;
@@ -1539,8 +1529,7 @@ namespace EllaDex.IF
                 //depurador
                 if (_serverDebug)
                 {
-                    byte[] bDataw = new byte[cTrama.Length];
-                    bDataw = LATIN9.GetBytes(cTrama);
+                    byte[] bDataw = LATIN9.GetBytes(cTrama);
                     AddLogTCP(cTrama.Length, true, bDataw);
                 }
 
@@ -1662,8 +1651,8 @@ namespace EllaDex.IF
                         result = false;
                     }
 
-                    var bResp = new byte[20]; //Esperamos un ENQ (OK)
-                    char[] cTrama = new char[] { (char)ENQ };
+                    byte[] bResp; //Esperamos un ENQ (OK)
+                    char[] cTrama = new char[] { ENQ };
 
                     // Success here means the ENQ round trip returned at least one byte.
                     if (EnviarMensajeServidorTcp(cTrama, out bResp, false) > 0)
@@ -1707,8 +1696,8 @@ namespace EllaDex.IF
             {
                 if (_serverActivated == true)
                 {
-                    var bResp = new byte[20];
-                    char[] cTrama = new char[] { (char)ENQ };
+                    byte[] bResp;
+                    char[] cTrama = new char[] { ENQ };
 
                     if (EnviarMensajeServidorTcp(cTrama, out bResp, false) > 0)
                     {
@@ -1806,13 +1795,11 @@ namespace EllaDex.IF
                     //Depurador
                     if (_serverDebug)
                     {
-                        byte[] bData = new byte[cTrama.Length];
-                        bData = LATIN9.GetBytes(cTrama);
+                        byte[] bData = LATIN9.GetBytes(cTrama);
                         AddLogTCP(cTrama.Length, true, bData);
                     }
 
-                    byte[] bytes = new byte[cTrama.Length];
-                    bytes = LATIN9.GetBytes(cTrama);
+                    byte[] bytes = LATIN9.GetBytes(cTrama);
 
                     _clientSocket.Send(bytes);
                     EndPoint Remote = new IPEndPoint(IPAddress.Parse(_serverAddress), _serverPort);
@@ -2094,7 +2081,7 @@ namespace EllaDex.IF
                 {
                     datostring += "{";
                 }
-                if (i == 0 && pos == 91 && pos != 0)
+                if (i == 0 && pos == IJSON && pos != 0)
                 {
                     datostring += "[";
                 }
@@ -2102,7 +2089,7 @@ namespace EllaDex.IF
                 {
                     datostring += "\"}";
                 }
-                if ((i == (bytesLeidos - 1)) && pos == 93 && pos != 0)
+                if ((i == (bytesLeidos - 1)) && pos == EJSON && pos != 0)
                 {
                     datostring += "}]";
                 }
