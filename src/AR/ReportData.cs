@@ -312,10 +312,7 @@ namespace EllaDex.IF.AR
                                 hour = 0x00;
                                 minutes = 0x00;
                             }
-                            // The local variable shadows the property of the same name, which is
-                            // why the assignment below goes through this.
-                            DateTime lastZReportDateTime = new DateTime(year, month, day, hour, minutes, 0);
-                            this.lastZReportDateTime = lastZReportDateTime;
+                            lastZReportDateTime = new DateTime(year, month, day, hour, minutes, 0);
                             index++;
                             // Line 3 onward: last document numbers, one per line. The order is
                             // ticket, invoices A, B, C, D and M, the overall credit note number,
@@ -383,8 +380,7 @@ namespace EllaDex.IF.AR
                             }
                             // Date and time are combined into this single value, so it carries
                             // both the day and the hour and minute of the last DNFH issue.
-                            DateTime lastFiscalDocumentDate = new DateTime(yearDate, monthDate, dayDate, hourDate, minutesDate, 0);
-                            this.lastFiscalDocumentDate = lastFiscalDocumentDate;
+                            lastFiscalDocumentDate = new DateTime(yearDate, monthDate, dayDate, hourDate, minutesDate, 0);
                             index++;
                             // The remaining lines are the last DNFH numbers, one per line, in the
                             // order the properties are assigned below. The generic document number

@@ -359,8 +359,7 @@ namespace EllaDex.IF.AR
 		/// </summary>
 		internal S1PrinterData(string trama)
 		{
-			bool flag = trama != null && trama.Length > 0;
-			if (flag)
+			if (trama != null && trama.Length > 0)
 			{
 				try
 				{
@@ -370,8 +369,7 @@ namespace EllaDex.IF.AR
 					});
 					// The check asks for at least 16 fields, but the parse reads 60 in sequence. A
 					// reply with between 16 and 59 fields stops at the first missing one.
-					bool flag2 = array.Length < 16;
-					if (!flag2)
+					if (array.Length >= 16)
 					{
 						int num = 0;
 						// The first field carries a two-character prefix ahead of the cashier
@@ -493,19 +491,19 @@ namespace EllaDex.IF.AR
 						PrinterSerial = array[num];
 						num++;
 						// The time field is HHMMSS; for example "143005" gives 14:30:05.
-						string text = array[num].Substring(0, 2);
-						string text2 = array[num].Substring(2, 2);
-						string text3 = array[num].Substring(4, 2);
+						string hours = array[num].Substring(0, 2);
+						string minutes = array[num].Substring(2, 2);
+						string seconds = array[num].Substring(4, 2);
 						num++;
 						// The date field is DDMMYY; for example "250315" gives the 25th of March.
-						string text4 = array[num].Substring(0, 2);
-						string text5 = array[num].Substring(2, 2);
-						string text6 = array[num].Substring(4, 2);
+						string day = array[num].Substring(0, 2);
+						string month = array[num].Substring(2, 2);
+						string year = array[num].Substring(4, 2);
 						num++;
 						// The two-digit year is always placed in the 2000s, so "15" becomes 2015.
 						// An impossible date or time throws an ArgumentOutOfRangeException, which
 						// the catch absorbs; by then every other property has already been set.
-						PrinterCurrentDateTime = new DateTime(int.Parse(text6) + 2000, int.Parse(text5), int.Parse(text4), int.Parse(text), int.Parse(text2), int.Parse(text3));
+						PrinterCurrentDateTime = new DateTime(int.Parse(year) + 2000, int.Parse(month), int.Parse(day), int.Parse(hours), int.Parse(minutes), int.Parse(seconds));
 					}
 				}
 				catch (ArgumentOutOfRangeException)

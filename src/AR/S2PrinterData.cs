@@ -63,8 +63,7 @@ namespace EllaDex.IF.AR
 		/// </summary>
 		internal S2PrinterData(string trama)
 		{
-			bool flag = trama != null && trama.Length > 1;
-			if (flag)
+			if (trama != null && trama.Length > 1)
 			{
 				try
 				{
@@ -74,8 +73,7 @@ namespace EllaDex.IF.AR
 					});
 					// Only two fields are required, yet eight are read. A shorter reply stops at the
 					// first missing field.
-					bool flag2 = array.Length > 1;
-					if (flag2)
+					if (array.Length > 1)
 					{
 						int num = 0;
 						// The first field carries a three-character prefix ahead of the exempt

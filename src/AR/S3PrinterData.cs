@@ -324,8 +324,7 @@ namespace EllaDex.IF.AR
 		/// </summary>
 		internal S3PrinterData(string trama)
 		{
-			bool flag = trama != null && trama.Length > 0;
-			if (flag)
+			if (trama != null && trama.Length > 0)
 			{
 				try
 				{
@@ -335,8 +334,7 @@ namespace EllaDex.IF.AR
 					});
 					// The check requires only two fields, but indexes 0 through 10 are read. Fewer
 					// than eleven fields stops at the first missing one.
-					bool flag2 = array.Length > 1;
-					if (flag2)
+					if (array.Length > 1)
 					{
 						// In the first field, two prefix characters come before the type digit, so
 						// the type is at index 2 and the rate starts at index 3.
@@ -362,13 +360,13 @@ namespace EllaDex.IF.AR
 						this.setTax10(Utilities.ToDouble(array[9].Substring(1)));
 						// The flags come as two-digit pairs; for example "0103" gives {1, 3}. An
 						// odd trailing character is dropped by the integer division.
-						int num = array[10].Length / 2;
-						this.systemFlags = new int[num];
-						int num2 = 0;
-						for (int i = 0; i < num; i++)
+						int count = array[10].Length / 2;
+						this.systemFlags = new int[count];
+						int position = 0;
+						for (int i = 0; i < count; i++)
 						{
-							this.systemFlags[i] = int.Parse(array[10].Substring(num2, 2));
-							num2 += 2;
+							this.systemFlags[i] = int.Parse(array[10].Substring(position, 2));
+							position += 2;
 						}
 						// This assigns the same array to itself and has no further effect.
 						this.setSystemFlags(this.systemFlags);

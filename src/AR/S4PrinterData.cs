@@ -67,8 +67,7 @@ namespace EllaDex.IF.AR
 		/// </summary>
 		internal S4PrinterData(string trama)
 		{
-			bool flag = trama != null && trama.Length > 0;
-			if (flag)
+			if (trama != null && trama.Length > 0)
 			{
 				try
 				{
@@ -76,31 +75,29 @@ namespace EllaDex.IF.AR
 					{
 						'\n'
 					});
-					bool flag2 = array.Length > 1;
-					if (flag2)
+					if (array.Length > 1)
 					{
 						// The last field is left out. With a trailing '\n' it is the empty piece
 						// after the final separator; if the reply has no trailing newline, the
 						// last real amount is dropped.
-						int num = array.Length - 1;
-						this.accumulatedMountsAllMeansOfPayment = new double[num];
-						int num2 = 0;
-						double num3 = 0.0;
-						for (; num2 < num; num2++)
+						int count = array.Length - 1;
+						this.accumulatedMountsAllMeansOfPayment = new double[count];
+						int i = 0;
+						double amount = 0.0;
+						for (; i < count; i++)
 						{
-							string value = array[num2];
-							bool flag3 = num2 == 0;
-							if (flag3)
+							string value = array[i];
+							if (i == 0)
 							{
 								// Only the first field has the two-character prefix removed before
 								// it is parsed.
-								num3 = Utilities.ToDouble(value.Substring(2));
+								amount = Utilities.ToDouble(value.Substring(2));
 							}
 							else
 							{
-								num3 = Utilities.ToDouble(value);
+								amount = Utilities.ToDouble(value);
 							}
-							this.accumulatedMountsAllMeansOfPayment[num2] = num3;
+							this.accumulatedMountsAllMeansOfPayment[i] = amount;
 						}
 						this.setAccumulatedMountsAllMeansOfPayment(this.accumulatedMountsAllMeansOfPayment);
 					}

@@ -99,8 +99,7 @@ namespace EllaDex.IF.AR
 		/// </summary>
 		internal S5PrinterData(string trama)
 		{
-			bool flag = trama != null && trama.Length > 0;
-			if (flag)
+			if (trama != null && trama.Length > 0)
 			{
 				try
 				{
@@ -108,8 +107,7 @@ namespace EllaDex.IF.AR
 					{
 						'\n'
 					});
-					bool flag2 = array.Length >= 6;
-					if (flag2)
+					if (array.Length >= 6)
 					{
 						// The tax ID and serial are the first two fields, stored as received with
 						// no prefix stripped, unlike the other replies.
@@ -119,8 +117,7 @@ namespace EllaDex.IF.AR
 						// An audit memory number that is not numeric falls back to 0 instead of
 						// throwing. The other three counts use int.Parse and throw a
 						// FormatException on bad input.
-						bool flag3 = int.TryParse(array[2], out numberMemoryAudit);
-						if (flag3)
+						if (int.TryParse(array[2], out numberMemoryAudit))
 						{
 							this.setNumberMemoryAudit(numberMemoryAudit);
 						}

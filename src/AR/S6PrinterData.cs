@@ -54,15 +54,13 @@ namespace EllaDex.IF.AR
 		/// </summary>
 		internal S6PrinterData(string trama)
 		{
-			bool flag = trama != null && trama.Length > 0;
-			if (flag)
+			if (trama != null && trama.Length > 0)
 			{
 				string[] array = trama.Split(new char[]
 				{
 					'\n'
 				});
-				bool flag2 = array.Length > 1;
-				if (flag2)
+				if (array.Length > 1)
 				{
 					try
 					{

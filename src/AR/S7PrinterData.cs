@@ -25,8 +25,7 @@ namespace EllaDex.IF.AR
 		/// </summary>
 		internal S7PrinterData(string trama)
 		{
-			bool flag = trama != null && trama.Length > 0;
-			if (flag)
+			if (trama != null && trama.Length > 0)
 			{
 				try
 				{
@@ -34,8 +33,7 @@ namespace EllaDex.IF.AR
 					{
 						'\n'
 					});
-					bool flag2 = array.Length >= 1;
-					if (flag2)
+					if (array.Length >= 1)
 					{
 						this.setMICR(array[0].Substring(2));
 					}

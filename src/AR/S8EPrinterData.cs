@@ -130,15 +130,13 @@ namespace EllaDex.IF.AR
 		/// </summary>
 		internal S8EPrinterData(string trama)
 		{
-			bool flag = trama != null;
-			if (flag)
+			if (trama != null)
 			{
 				string[] array = trama.Split(new char[]
 				{
 					'\n'
 				});
-				bool flag2 = array.Length >= 8;
-				if (flag2)
+				if (array.Length >= 8)
 				{
 					// The first line has its three-character reply prefix removed; lines two to
 					// eight are kept exactly as received.

@@ -129,15 +129,13 @@ namespace EllaDex.IF.AR
 		/// </summary>
 		internal S8PPrinterData(string trama)
 		{
-			bool flag = trama != null;
-			if (flag)
+			if (trama != null)
 			{
 				string[] array = trama.Split(new char[]
 				{
 					'\n'
 				});
-				bool flag2 = array.Length >= 8;
-				if (flag2)
+				if (array.Length >= 8)
 				{
 					// Only the first line has its three-character prefix removed.
 					this.setPiedeTicket1(array[0].Substring(3));

@@ -1108,7 +1108,6 @@ namespace EllaDex.IF.AR
                 SerialPortReceiveTimeout = 180;
                 SendCmdRetryInterval = 10000;
                 Port.ReadTimeout = 1000* 60;
-// 1min.
                 Regresa = SendCmd_Archivos(Cmd, out buf);
 
                 // Replies under 500 bytes are rejected. This first test covers those under 4, and
@@ -1139,7 +1138,7 @@ namespace EllaDex.IF.AR
                 {
                     car = buf[Cuenta];
 
-                    if ((Cuenta != 0) && (Cuenta != p2) && (Cuenta != p3) && (car != 3))
+                    if ((Cuenta != 0) && (Cuenta != p2) && (Cuenta != p3) && (car != ETX))
                         x += ((char) car).ToString(CultureInfo.InvariantCulture);
                 }
 
@@ -1152,7 +1151,7 @@ namespace EllaDex.IF.AR
 
                 // The check passes when those bytes XOR to 3, because folding in 3 then gives
                 // zero. For example, if bytes 0 to 596 XOR to 0x03, suma becomes 0.
-                suma = (byte) (suma ^ 3);
+                suma = (byte) (suma ^ ETX);
 
                 // Timeouts and state are restored before the file write, so the port is back on
                 // its normal settings even if the write fails. A failed write still turns a
@@ -1173,7 +1172,7 @@ namespace EllaDex.IF.AR
                     return buf;
                 }
                 // A failed checksum sends NAK once and gives up. No retry happens in this method.
-                Port.Write(NAK.ToString(CultureInfo.InvariantCulture) ?? "");
+                Port.Write(NAK.ToString(CultureInfo.InvariantCulture));
                 estado = "Error... ";
                 ReiniciarVariables();
                 SerialPortReceiveTimeout = 20;
