@@ -113,8 +113,7 @@ namespace EllaDex.IF.CW
                             // An out-of-range month, day, hour or minute makes this constructor
                             // throw ArgumentOutOfRangeException. The catch below absorbs it, so
                             // this date and every field after it keep their defaults.
-                            DateTime tempDatetime = new DateTime(year, month, day, hour, min, 0);
-                            zReportDate = tempDatetime;
+                            zReportDate = new DateTime(year, month, day, hour, min, 0);
                             numberOfLastTransaction = int.Parse(strsTemp[5]);
                             year = int.Parse(strsTemp[6].Substring(0, 2)) + 2000;
                             month = int.Parse(strsTemp[6].Substring(2, 2));
@@ -130,8 +129,7 @@ namespace EllaDex.IF.CW
                                 day = 1;
                                 year = 1;
                             }
-                            DateTime tempDatetime1 = new DateTime(year, month, day, hour, min, 0);
-                            lastTransactionDate = tempDatetime1;
+                            lastTransactionDate = new DateTime(year, month, day, hour, min, 0);
                             numberOfLastNonFiscal = int.Parse(strsTemp[8]);
                             quantityOfCancelledInvoices = int.Parse(strsTemp[9]);
                             quantityOfSaleDocuments = int.Parse(strsTemp[10]);
@@ -163,8 +161,7 @@ namespace EllaDex.IF.CW
                                 hour = 0;
                                 min = 0;
                             }
-                            DateTime tempDatetime = new DateTime(year, month, day, hour, min, 0);
-                            zReportDate = tempDatetime;
+                            zReportDate = new DateTime(year, month, day, hour, min, 0);
                             numberOfLastTransaction = int.Parse(strsTemp[3]);
                             year = int.Parse(strsTemp[4].Substring(0, 2)) + 2000;
                             month = int.Parse(strsTemp[4].Substring(2, 2));
@@ -179,8 +176,7 @@ namespace EllaDex.IF.CW
                                 day = 1;
                                 year = 1;
                             }
-                            DateTime tempDatetime1 = new DateTime(year, month, day, hour, min, 0);
-                            lastTransactionDate = tempDatetime1;
+                            lastTransactionDate = new DateTime(year, month, day, hour, min, 0);
                             numberOfLastNonFiscal = int.Parse(strsTemp[6]);
                             quantityOfCancelledInvoices = int.Parse(strsTemp[7]);
                             quantityOfSaleDocuments = int.Parse(strsTemp[8]);

@@ -215,9 +215,7 @@ namespace EllaDex.IF.CW
                         // An impossible date or time such as month 13 throws
                         // ArgumentOutOfRangeException here and is swallowed, so only the clock
                         // stays unset.
-                        DateTime xx = new DateTime(Int32.Parse(yy) + 2000, Int32.Parse(mn), Int32.Parse(dd), Int32.Parse(hh), Int32.Parse(mm), Int32.Parse(ss));
-
-                        setCurrentPrinterDateTime(xx);
+                        setCurrentPrinterDateTime(new DateTime(Int32.Parse(yy) + 2000, Int32.Parse(mn), Int32.Parse(dd), Int32.Parse(hh), Int32.Parse(mm), Int32.Parse(ss)));
                     }
                 }
                 catch (ArgumentOutOfRangeException )

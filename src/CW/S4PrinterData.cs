@@ -40,7 +40,7 @@ namespace EllaDex.IF.CW
                         int total = temp.Length - 1;
                         accumulatedMountsAllMeansOfPayment = new Double[total];
                         int _counter = 0;
-                        double parsedBigInt = 0;
+                        double amount = 0;
 
                         for (; _counter < total; _counter++)
                         {                            
@@ -49,14 +49,14 @@ namespace EllaDex.IF.CW
                             if (_counter == 0)
                             {
                                 // Only the first line carries two leading characters to skip.
-                                parsedBigInt = Utilities.ToDouble(t.Substring(2));
+                                amount = Utilities.ToDouble(t.Substring(2));
                             }
                             else
                             {
-                                parsedBigInt = Utilities.ToDouble(t);
+                                amount = Utilities.ToDouble(t);
                             }
 
-                            accumulatedMountsAllMeansOfPayment[_counter] = parsedBigInt;
+                            accumulatedMountsAllMeansOfPayment[_counter] = amount;
                         }
 
                         setAccumulatedMountsAllMeansOfPayment(accumulatedMountsAllMeansOfPayment);

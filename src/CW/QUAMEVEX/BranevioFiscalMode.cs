@@ -47,7 +47,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 
 
 			int t;
-			byte[] rsp = new byte[20];
+			byte[] rsp;
 			int cant = 0;
 			t = SerialPortReceiveTimeout;
 			// A short receive timeout is used only for the SO handshake. The previous value is
@@ -64,7 +64,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 			SerialPortReceiveTimeout = t;
 
 			//verificando ACK
-			if (cant > 0 && rsp[0] == (byte)(ACK))
+			if (cant > 0 && rsp[0] == ACK)
 			{
 				return true;
 			}
@@ -123,7 +123,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 						// The first byte and the last two received bytes are dropped as framing,
 						// and ETX and line feed are removed wherever they appear, so the parsers
 						// get only the payload text.
-						if (i != 0 && i != ob && i != oc && c != ETX && c != 10)
+						if (i != 0 && i != ob && i != oc && c != ETX && c != LF)
 						{
 							respString += ((char)c).ToString();
 						}
@@ -181,7 +181,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 					// 3: Caracter ETX, final de la respuesta de la impresora.
 					// 10: Fin de linea, generado por la impresora.
 					c = meResponse[i];
-					if (i != 0 && i != ob && i != oc && c!=ETX && c!=10)
+					if (i != 0 && i != ob && i != oc && c!=ETX && c!=LF)
 					{
 						respString += ((char)c).ToString();
 					}
@@ -253,7 +253,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 					// 3: Caracter ETX, final de la respuesta de la impresora.
 					// 10: Fin de linea, generado por la impresora.
 					c = meResponse[i];
-					if (i != 0 && i != ob && i != oc && c != ETX && c != 10)
+					if (i != 0 && i != ob && i != oc && c != ETX && c != LF)
 					{
 						respString += ((char)c).ToString();
 					}
@@ -330,7 +330,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 					// 3: Caracter ETX, final de la respuesta de la impresora.
 					// 10: Fin de linea, generado por la impresora.
 					c = meResponse[i];
-					if (i != 0 && i != ob && i != oc && c != ETX && c != 10)
+					if (i != 0 && i != ob && i != oc && c != ETX && c != LF)
 					{
 						respString += ((char)c).ToString();
 					}
@@ -402,7 +402,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 					// 3: Caracter ETX, final de la respuesta de la impresora.
 					// 10: Fin de linea, generado por la impresora.
 					c = meResponse[i];
-					if (i != 0 && i != ob && i != oc && c != ETX && c != 10)
+					if (i != 0 && i != ob && i != oc && c != ETX && c != LF)
 					{
 						respString += ((char)c).ToString();
 					}
@@ -451,11 +451,11 @@ namespace EllaDex.IF.CW.QUAMEVEX
 			bool _findNKK=true;
 			bool _goOnSearch=true;
 			bool _hasDoc = false;
-			int i = 0;
-			int i2 = 0;
-			int i3 = 0;
+			int idxNKKInicial = 0;
+			int idxNKKFinal = 0;
+			int librosGenerados = 0;
 			int msgCurrPos = 0;
-			int k = 0;
+			int limiteDeDias = 0;
 			int fullSearchCounter = 0;
 			DateTime d;
 			DateTime[] RangoDias = Misc.RangeOfDaysBetweenTwoDates(pStartDate, pFinalDate);
@@ -507,15 +507,15 @@ namespace EllaDex.IF.CW.QUAMEVEX
 										//buscando reporte z inicial en las transacciones descargadas
 										if (Transaccs != null)
 										{
-											i = Array.FindIndex(Transaccs, delegate(Transaccion item)
+											idxNKKInicial = Array.FindIndex(Transaccs, delegate(Transaccion item)
 											{
 												return item.NKK == rz.Número_De_NKK_Inicial;
 											});
 										}
-										else { i = -1; }
+										else { idxNKKInicial = -1; }
 
 										//buscando reporte z en una cantidad de intentos... (los reintentos se reducen bastante y llenan la lista, por eso tiene un limite)
-										if (i < 0)
+										if (idxNKKInicial < 0)
 										{
 											// The transaction that opens this report may have been
 											// recorded on an earlier day. Fetching it by number
@@ -530,9 +530,9 @@ namespace EllaDex.IF.CW.QUAMEVEX
 												// so at most 5 earlier days are queried.
 												int alarmCounter = (new DateTime(int.Parse(TransaccsEx[0].Fecha.Substring(0, 4)), int.Parse(TransaccsEx[0].Fecha.Substring(4, 2)), int.Parse(TransaccsEx[0].Fecha.Substring(6, 2))) - dt).Days;
 												if (alarmCounter < 0) { alarmCounter = alarmCounter * -1; }
-												k = alarmCounter;
+												limiteDeDias = alarmCounter;
 											}
-											else { k = 61; }
+											else { limiteDeDias = 61; }
 
 											d = dt;
 											fullSearchCounter = 0;
@@ -544,21 +544,21 @@ namespace EllaDex.IF.CW.QUAMEVEX
 											{
 												_goOnSearch = false;
 												d = d.AddDays(-1);
-												Transaccion[] Transaccs1 = GetTransactionByDate(d.ToString("yy") + d.ToString("MM") + d.ToString("dd"), d.ToString("yy") + d.ToString("MM") + d.ToString("dd"));
-												if (Transaccs1 != null)
+												Transaccion[] TransaccsAnteriores = GetTransactionByDate(d.ToString("yy") + d.ToString("MM") + d.ToString("dd"), d.ToString("yy") + d.ToString("MM") + d.ToString("dd"));
+												if (TransaccsAnteriores != null)
 												{
 													tAcumList.Clear();
-													tAcumList.AddRange(Transaccs1);
+													tAcumList.AddRange(TransaccsAnteriores);
 													if (Transaccs != null) { tAcumList.AddRange(Transaccs); }
-													Transaccs1 = tAcumList.ToArray();
-													if (Transaccs1 != null)
+													TransaccsAnteriores = tAcumList.ToArray();
+													if (TransaccsAnteriores != null)
 													{
-														i = Array.FindIndex(Transaccs1, delegate(Transaccion item)
+														idxNKKInicial = Array.FindIndex(TransaccsAnteriores, delegate(Transaccion item)
 														{
 															return item.NKK == rz.Número_De_NKK_Inicial;
 														});
 													}
-													if (i < 0) //no fué encontrado
+													if (idxNKKInicial < 0) //no fué encontrado
 													{
 														_goOnSearch = true;
 													}
@@ -574,67 +574,67 @@ namespace EllaDex.IF.CW.QUAMEVEX
 												}
 												fullSearchCounter++;
 											}
-											while (_goOnSearch && k > fullSearchCounter);
+											while (_goOnSearch && limiteDeDias > fullSearchCounter);
 										}
 									}
 									//buscando reporte z inicial y final al tiempo;
-									i = Array.FindIndex(Transaccs, delegate(Transaccion item)
+									idxNKKInicial = Array.FindIndex(Transaccs, delegate(Transaccion item)
 									{
 										return item.NKK == rz.Número_De_NKK_Inicial;
 									});
-									i2 = Array.FindIndex(Transaccs, delegate(Transaccion item)
+									idxNKKFinal = Array.FindIndex(Transaccs, delegate(Transaccion item)
 									{
 										return item.NKK == rz.Número_De_NKK_Final;
 									});
 
-									if (i < 0) //no se encontraron los NKK inicial y/o final del reporte Z
+									if (idxNKKInicial < 0) //no se encontraron los NKK inicial y/o final del reporte Z
 									{
 										throw new Exception(string.Format("No se encontró el NKK inicial '{0}' del reporte Z '{1}'.", rz.Número_De_NKK_Inicial, rz.Número_Del_Informe_Z));
 									}
-									else if (i2 < 0)
+									else if (idxNKKFinal < 0)
 									{
 										throw new Exception(string.Format("No se encontró el NKK final '{0}' del reporte Z '{1}'.", rz.Número_De_NKK_Final, rz.Número_Del_Informe_Z));
 									}
 									else
 									{
-										if (i > i2) { throw new Exception(string.Format("Error de secuencia del reporte Z '{0}', idxNKKInicial={1}, idxNKKFinal={2}.", rz.Número_Del_Informe_Z, i, i2)); }
-										Transaccion[] transaccs3;
+										if (idxNKKInicial > idxNKKFinal) { throw new Exception(string.Format("Error de secuencia del reporte Z '{0}', idxNKKInicial={1}, idxNKKFinal={2}.", rz.Número_Del_Informe_Z, idxNKKInicial, idxNKKFinal)); }
+										Transaccion[] TransaccsDelZ;
 										// The index span must cover every number from the first to
 										// the last transaction. Fewer entries than numbers means
 										// part of the day is missing, and the book is not written.
-										if ((i2 - i + 1) < ((Transaccs[i2].NKK - Transaccs[i].NKK) + 1))
+										if ((idxNKKFinal - idxNKKInicial + 1) < ((Transaccs[idxNKKFinal].NKK - Transaccs[idxNKKInicial].NKK) + 1))
 										{
-											throw new Exception(string.Format("Error, Transacciones incompletas del reporte Z '{0}',  Esperadas={1}, Recibidas={2}", rz.Número_Del_Informe_Z, ((Transaccs[i2].NKK - Transaccs[i].NKK) + 1), i2 - i + 1));
+											throw new Exception(string.Format("Error, Transacciones incompletas del reporte Z '{0}',  Esperadas={1}, Recibidas={2}", rz.Número_Del_Informe_Z, ((Transaccs[idxNKKFinal].NKK - Transaccs[idxNKKInicial].NKK) + 1), idxNKKFinal - idxNKKInicial + 1));
 										}
 										else
 										{
-											transaccs3 = new Transaccion[(Transaccs[i2].NKK - Transaccs[i].NKK) + 1];
+											TransaccsDelZ = new Transaccion[(Transaccs[idxNKKFinal].NKK - Transaccs[idxNKKInicial].NKK) + 1];
 										}
 
 										// More entries than numbers means that joining the earlier
 										// days added repeated transactions. Only entries whose
 										// number rises above the previous one are kept, and the
 										// result must fill the range exactly.
-										if (((i2 - i) + 1) > ((Transaccs[i2].NKK - Transaccs[i].NKK) + 1))
+										if (((idxNKKFinal - idxNKKInicial) + 1) > ((Transaccs[idxNKKFinal].NKK - Transaccs[idxNKKInicial].NKK) + 1))
 										{
 											List<Transaccion> tAcumList = new List<Transaccion>();
 											tAcumList.Clear();
-											tAcumList.Add(Transaccs[i]);
-											for (int j = i + 1; j <= i2; j++)
+											tAcumList.Add(Transaccs[idxNKKInicial]);
+											for (int j = idxNKKInicial + 1; j <= idxNKKFinal; j++)
 											{
 												if (Transaccs[j].NKK > tAcumList[tAcumList.Count - 1].NKK)
 												{
 													tAcumList.Add(Transaccs[j]);
 												}
 											}
-											if (tAcumList.Count != transaccs3.Length) { throw new Exception(string.Format("Error Extrayendo Transacciones del reporte Z '{0}',  Esperadas={1}, Recibidas={2}", rz.Número_Del_Informe_Z, transaccs3.Length, tAcumList.Count)); }
-											Array.Copy(tAcumList.ToArray(), 0, transaccs3, 0, tAcumList.Count);
+											if (tAcumList.Count != TransaccsDelZ.Length) { throw new Exception(string.Format("Error Extrayendo Transacciones del reporte Z '{0}',  Esperadas={1}, Recibidas={2}", rz.Número_Del_Informe_Z, TransaccsDelZ.Length, tAcumList.Count)); }
+											Array.Copy(tAcumList.ToArray(), 0, TransaccsDelZ, 0, tAcumList.Count);
 										}
 										else
 										{
-											Array.Copy(Transaccs, i, transaccs3, 0, i2 - i + 1);
+											Array.Copy(Transaccs, idxNKKInicial, TransaccsDelZ, 0, idxNKKFinal - idxNKKInicial + 1);
 										}
-										ld = new LibroDiario(fm, rz, transaccs3);
+										ld = new LibroDiario(fm, rz, TransaccsDelZ);
 									}
 								}
 								else
@@ -653,7 +653,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 					}
 					if (_hasDoc)
 					{
-						i3++;
+						librosGenerados++;
 					}
 					else
 					{
@@ -663,7 +663,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
 					}
 				}
 			}
-			return i3;
+			return librosGenerados;
 		}
 
 		public bool GenerateMonthlyBook(DateTime pMonth,bool pModeOffline,string pPrinterID)

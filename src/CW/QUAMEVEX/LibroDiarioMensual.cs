@@ -19,7 +19,7 @@ namespace EllaDex.IF.CW.QUAMEVEX
         private ASCIIEncoding encoding = new ASCIIEncoding();
         private StringBuilder sbHash = new StringBuilder();
         private const int _id_LINEA = 1;
-        private StringBuilder lineas2DelLibroDeVentas = new StringBuilder();
+        private StringBuilder lineasDelLibroDeVentas = new StringBuilder();
 
         private List<string> sLineasDeTodasLasTransacciones = new List<string>();
 
@@ -262,17 +262,17 @@ namespace EllaDex.IF.CW.QUAMEVEX
                 {
                     if (linea.StartsWith("2"))
                     {
-                        lineas2DelLibroDeVentas.Append(linea);
-                        lineas2DelLibroDeVentas.Append("\n");
+                        lineasDelLibroDeVentas.Append(linea);
+                        lineasDelLibroDeVentas.Append("\n");
                     }
                 }
 
-                Transacciones = lineas2DelLibroDeVentas.ToString();
+                Transacciones = lineasDelLibroDeVentas.ToString();
             }
 
             // The checksum covers exactly the detail text as ASCII. Changing the field order,
             // separator or "\n" terminator changes every hash.
-            stream = encoding.GetBytes(lineas2DelLibroDeVentas.ToString());
+            stream = encoding.GetBytes(lineasDelLibroDeVentas.ToString());
             stream = sha1.ComputeHash(stream);
             for (int i = 0; i < stream.Length; i++)
             {
