@@ -43,10 +43,10 @@ namespace EllaDex.IF.DO
                             if (strArray.Length < 14)
                             {
                                 this.numberOfLastZReport = int.Parse(strArray[0]);
-                                // The date comes as YYMMDD and the year is offset by 2000 (0x7d0).
+                                // The date comes as YYMMDD and the year is offset by 2000.
                                 // For example, "240315" gives 15 March 2024. The time comes as
                                 // HHMM on the next line.
-                                int num = int.Parse(strArray[1].Substring(0, 2)) + 0x7d0;
+                                int year = int.Parse(strArray[1].Substring(0, 2)) + 2000;
                                 int month = int.Parse(strArray[1].Substring(2, 2));
                                 int day = int.Parse(strArray[1].Substring(4, 2));
                                 int hour = int.Parse(strArray[2].Substring(0, 2));
@@ -54,32 +54,30 @@ namespace EllaDex.IF.DO
                                 // An all-zero date means no Z report exists yet. DateTime cannot
                                 // hold month 0 or day 0, so the value becomes 1 January of year 1
                                 // at 00:00.
-                                if ((month == 0) && (day == 0) && (num == 0x7d0))
+                                if ((month == 0) && (day == 0) && (year == 2000))
                                 {
                                     month = 1;
                                     day = 1;
-                                    num = 1;
+                                    year = 1;
                                     hour = 0;
                                     minute = 0;
                                 }
-                                DateTime time = new DateTime(num, month, day, hour, minute, 0);
-                                this.zReportDate = time;
+                                this.zReportDate = new DateTime(year, month, day, hour, minute, 0);
                                 this.numberOfLastTransaction = int.Parse(strArray[3]);
-                                num = int.Parse(strArray[4].Substring(0, 2)) + 0x7d0;
+                                year = int.Parse(strArray[4].Substring(0, 2)) + 2000;
                                 month = int.Parse(strArray[4].Substring(2, 2));
                                 day = int.Parse(strArray[4].Substring(4, 2));
                                 hour = int.Parse(strArray[5].Substring(0, 2));
                                 minute = int.Parse(strArray[5].Substring(2, 2));
                                 // Same all-zero date check for the last transaction. Here the hour
                                 // and minute are kept as read, not reset to zero.
-                                if ((month == 0) && (day == 0) && (num == 0x7d0))
+                                if ((month == 0) && (day == 0) && (year == 2000))
                                 {
                                     month = 1;
                                     day = 1;
-                                    num = 1;
+                                    year = 1;
                                 }
-                                time = new DateTime(num, month, day, hour, minute, 0);
-                                this.lastTransactionDate = time;
+                                this.lastTransactionDate = new DateTime(year, month, day, hour, minute, 0);
                                 this.numberOfLastNonFiscal = int.Parse(strArray[6]);
                                 this.quantityOfCancelledInvoices = int.Parse(strArray[7]);
                                 this.quantityOfSaleDocuments = int.Parse(strArray[8]);
@@ -91,39 +89,37 @@ namespace EllaDex.IF.DO
                                 // Longer layout: two extra leading lines come before the report
                                 // fields, so every index is two higher than in the branch above.
                                 this.numberOfLastZReport = int.Parse(strArray[2]);
-                                int num2 = int.Parse(strArray[3].Substring(0, 2)) + 0x7d0;
+                                int year = int.Parse(strArray[3].Substring(0, 2)) + 2000;
                                 int month = int.Parse(strArray[3].Substring(2, 2));
                                 int day = int.Parse(strArray[3].Substring(4, 2));
                                 int hour = int.Parse(strArray[4].Substring(0, 2));
                                 int minute = int.Parse(strArray[4].Substring(2, 2));
                                 // An all-zero date becomes 1 January of year 1, which avoids an
                                 // invalid DateTime. The time is also reset to 00:00 here.
-                                if ((month == 0) && (day == 0) && (num2 == 0x7d0))
+                                if ((month == 0) && (day == 0) && (year == 2000))
                                 {
                                     month = 1;
                                     day = 1;
-                                    num2 = 1;
+                                    year = 1;
                                     hour = 0;
                                     minute = 0;
                                 }
-                                DateTime time2 = new DateTime(num2, month, day, hour, minute, 0);
-                                this.zReportDate = time2;
+                                this.zReportDate = new DateTime(year, month, day, hour, minute, 0);
                                 this.numberOfLastTransaction = int.Parse(strArray[5]);
-                                num2 = int.Parse(strArray[6].Substring(0, 2)) + 0x7d0;
+                                year = int.Parse(strArray[6].Substring(0, 2)) + 2000;
                                 month = int.Parse(strArray[6].Substring(2, 2));
                                 day = int.Parse(strArray[6].Substring(4, 2));
                                 hour = int.Parse(strArray[7].Substring(0, 2));
                                 minute = int.Parse(strArray[7].Substring(2, 2));
                                 // For the last transaction, the hour and minute are kept when the
                                 // date is all zero.
-                                if ((month == 0) && (day == 0) && (num2 == 0x7d0))
+                                if ((month == 0) && (day == 0) && (year == 2000))
                                 {
                                     month = 1;
                                     day = 1;
-                                    num2 = 1;
+                                    year = 1;
                                 }
-                                time2 = new DateTime(num2, month, day, hour, minute, 0);
-                                this.lastTransactionDate = time2;
+                                this.lastTransactionDate = new DateTime(year, month, day, hour, minute, 0);
                                 this.numberOfLastNonFiscal = int.Parse(strArray[8]);
                                 this.quantityOfCancelledInvoices = int.Parse(strArray[9]);
                                 this.quantityOfSaleDocuments = int.Parse(strArray[10]);
@@ -203,9 +199,9 @@ namespace EllaDex.IF.DO
                     try
                     {
                         string[] strArray = trama.Split(new char[] { '\n' });
-                        // Below 17 (0x11) lines, the fields start at line 0. With 17 or more
+                        // Below 17 lines, the fields start at line 0. With 17 or more
                         // lines, two leading lines are skipped and the fields start at line 2.
-                        if (strArray.Length < 0x11)
+                        if (strArray.Length < 17)
                         {
                             this.totalInvoiceFinalClient = Utilities.ToDouble(strArray[0]);
                             this.tax1InvoiceFinalClient = Utilities.ToDouble(strArray[1]);
@@ -333,9 +329,9 @@ namespace EllaDex.IF.DO
                     try
                     {
                         string[] strArray = trama.Split(new char[] { '\n' });
-                        // Below 17 (0x11) lines, the fields start at line 0. Otherwise they start
+                        // Below 17 lines, the fields start at line 0. Otherwise they start
                         // at line 2, after the two leading lines.
-                        if (strArray.Length < 0x11)
+                        if (strArray.Length < 17)
                         {
                             this.totalCreditNoteFinalClient = Utilities.ToDouble(strArray[0]);
                             this.tax1CreditNoteFinalClient = Utilities.ToDouble(strArray[1]);
@@ -464,9 +460,9 @@ namespace EllaDex.IF.DO
                     try
                     {
                         string[] strArray = trama.Split(new char[] { '\n' });
-                        // Below 23 (0x17) lines, the fields start at line 0. Otherwise the two
+                        // Below 23 lines, the fields start at line 0. Otherwise the two
                         // leading lines are skipped.
-                        if (strArray.Length < 0x17)
+                        if (strArray.Length < 23)
                         {
                             this._ITBISInvoiceExoneration = Utilities.ToDouble(strArray[0]);
                             this._ITBISCreditNoteExoneration = Utilities.ToDouble(strArray[1]);
@@ -485,11 +481,11 @@ namespace EllaDex.IF.DO
                             this._TotalMeanOfPayment7 = Utilities.ToDouble(strArray[14]);
                             this._TotalMeanOfPayment8 = Utilities.ToDouble(strArray[15]);
                             // Payment means 9 and 10, the credit note payment total and donations
-                            // are on lines 16-19 (0x10-0x13).
-                            this._TotalMeanOfPayment9 = Utilities.ToDouble(strArray[0x10]);
-                            this._TotalMeanOfPayment10 = Utilities.ToDouble(strArray[0x11]);
-                            this._TotalMeanOfPaymentCreditNote = Utilities.ToDouble(strArray[0x12]);
-                            this._TotalDonations = Utilities.ToDouble(strArray[0x13]);
+                            // are on lines 16-19.
+                            this._TotalMeanOfPayment9 = Utilities.ToDouble(strArray[16]);
+                            this._TotalMeanOfPayment10 = Utilities.ToDouble(strArray[17]);
+                            this._TotalMeanOfPaymentCreditNote = Utilities.ToDouble(strArray[18]);
+                            this._TotalDonations = Utilities.ToDouble(strArray[19]);
                         }
                         else
                         {
@@ -512,8 +508,8 @@ namespace EllaDex.IF.DO
                             this._TotalMeanOfPayment9 = Utilities.ToDouble(strArray[18]);
                             this._TotalMeanOfPayment10 = Utilities.ToDouble(strArray[19]);
                             this._TotalMeanOfPaymentCreditNote = Utilities.ToDouble(strArray[20]);
-                            // Donations is the last value, on line 21 (0x15).
-                            this._TotalDonations = Utilities.ToDouble(strArray[0x15]);
+                            // Donations is the last value, on line 21.
+                            this._TotalDonations = Utilities.ToDouble(strArray[21]);
                         }
                     }
                     catch (ArgumentOutOfRangeException)

@@ -235,15 +235,15 @@ namespace EllaDex.IF.DO
                             // Line 13 holds the time as HHmmss and line 14 the date as ddMMyy; a
                             // line shorter than six characters throws ArgumentOutOfRangeException
                             // and leaves the date at its default.
-                            String i0 = words[13].Substring(0,2);
-                            String i1 = words[13].Substring(2,2);
-                            String i2 = words[13].Substring(4,2);
-                            String i3 = words[14].Substring(0,2);
-                            String i4 = words[14].Substring(2,2);
-                            String i5 = words[14].Substring(4,2);
+                            String hh = words[13].Substring(0,2);
+                            String mm = words[13].Substring(2,2);
+                            String ss = words[13].Substring(4,2);
+                            String dd = words[14].Substring(0,2);
+                            String mn = words[14].Substring(2,2);
+                            String yy = words[14].Substring(4,2);
                             // Two-digit years are placed in 2000–2099, so "010524" with "143005"
                             // gives 2024-05-01 14:30:05.
-                            System.DateTime date = new System.DateTime( int.Parse(i5) + 2000, int.Parse(i4), int.Parse(i3), int.Parse(i0), int.Parse(i1), int.Parse(i2));
+                            System.DateTime date = new System.DateTime( int.Parse(yy) + 2000, int.Parse(mn), int.Parse(dd), int.Parse(hh), int.Parse(mm), int.Parse(ss));
                             setCurrentPrinterDateTime(date);
                         }
                 }

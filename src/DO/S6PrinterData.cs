@@ -36,17 +36,17 @@ namespace EllaDex.IF.DO
                 return bit_Validacion;
             }
         }
-        private void getBit_Facturacion(String Bit_Facturacion)
+        private void setBit_Facturacion(String Bit_Facturacion)
         {
             bit_Facturacion = Bit_Facturacion;
         }
 
-        private void getBit_Slip(String Bit_Slip)
+        private void setBit_Slip(String Bit_Slip)
         {
             bit_Slip = Bit_Slip;
         }
 
-        private void getBit_Validacion(String Bit_Validacion)
+        private void setBit_Validacion(String Bit_Validacion)
         {
             bit_Validacion = Bit_Validacion;
         }
@@ -67,11 +67,11 @@ namespace EllaDex.IF.DO
                     {
                         // If the first line has fewer than two characters, Substring throws before
                         // any flag is set, so all three stay null.
-                        getBit_Facturacion(separado[0].Substring(2));
-                        getBit_Slip(separado[1]);
+                        setBit_Facturacion(separado[0].Substring(2));
+                        setBit_Slip(separado[1]);
                         // The third line is optional. Without it, validation is null while the
                         // other two flags are set.
-                        getBit_Validacion(separado.Length > 2 ? separado[2] : null);
+                        setBit_Validacion(separado.Length > 2 ? separado[2] : null);
                     }
                     catch (ArgumentOutOfRangeException e)
                     { }

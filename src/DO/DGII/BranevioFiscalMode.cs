@@ -86,7 +86,7 @@ namespace EllaDex.IF.DO.DGII
                 ClosePort();
                 return false;
             }
-            byte[] tmpRespuesta = new byte[20];
+            byte[] tmpRespuesta;
             int tmpRespuestaLength = 0;
 
             // The handshake uses a short receive timeout of 3 so an absent printer fails fast. The
@@ -473,21 +473,21 @@ namespace EllaDex.IF.DO.DGII
         {
             bool mustBreak = true;
             bool mustBreakSecond = true;
-            bool flag = false;
+            bool hayReporteDelDia = false;
             int idxNifInicial = 0;
             int idxNifFinal = 0;
             int NumLibrosDiarios = 0;
             int NumLibrosDiariosGenerados = 0;
             int diasdelrango = 0;
-            int tempLong = 0;
+            int diasBuscados = 0;
             DateTime tempFecha;
             TimeSpan diasHabiles;
             DateTime[] rangofechas = RangoDeDiasEntreDosFechas(inicio, final);
             StreamWriter archivoLibro; //StreamWriter para el libro diario
             EncabezadoFiscal encabezadoLD; //Encabezado del libro Diario
             LibroDiario LibroD;
-            Transaccion[] Trans;
-            Transaccion[] trans, t2, tempTransArray;
+            Transaccion[] transDelZ;
+            Transaccion[] trans, transDelDia, tempTransArray;
             List<Transaccion> tempTransList = new List<Transaccion>();
 
             try
@@ -502,30 +502,30 @@ namespace EllaDex.IF.DO.DGII
                     mustBreak = true;
                     if (reportez != null)
                     {
-                        t2 = GetTransactionByDate(rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd"), rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd"));
+                        transDelDia = GetTransactionByDate(rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd"), rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd"));
                         // The month folder uses the "ES-VE" culture's abbreviated month name, so
                         // the folder names do not depend on the machine's culture.
                         Directory.CreateDirectory(Util.LocalPath(@"C:\lventas\" + rangofechas[a].ToString("yyyy") + @"\" + rangofechas[a].ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")) + @"\"));
                         // Opening with append false overwrites an existing file for that day.
                         using (archivoLibro = new StreamWriter(Util.LocalPath(@"C:\lventas\" + rangofechas[a].ToString("yyyy") + @"\" + rangofechas[a].ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")) + @"\LV" + rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd") + "." + encabezadoLD.ID_Impresora), false, Encoding.GetEncoding("ISO-8859-15")))
                         {
-                            flag = false;
+                            hayReporteDelDia = false;
                             foreach (ReporteDiarioZ z in reportez)
                             {
                                 if (z.Fecha_Del_Z == rangofechas[a])
                                 {
-                                    flag = true;
+                                    hayReporteDelDia = true;
                                     if (z.Cantidad_Documentos_Fiscales != 0)
                                     {
                                         // mustBreak limits the backward search to the first Z
                                         // report of the day that has fiscal documents. Later
-                                        // reports of that day reuse the t2 built for it.
+                                        // reports of that day reuse the transDelDia built for it.
                                         if (mustBreak)
                                         {
                                             mustBreak = false;
-                                            if (t2 != null)
+                                            if (transDelDia != null)
                                             {
-                                                idxNifInicial = Array.FindIndex(t2, item => item.NIF == z.Número_De_NIF_Inicial);
+                                                idxNifInicial = Array.FindIndex(transDelDia, item => item.NIF == z.Número_De_NIF_Inicial);
                                             }
                                             else
                                             {
@@ -550,7 +550,7 @@ namespace EllaDex.IF.DO.DGII
                                                 }
                                                 else { diasdelrango = 61; }
                                                 tempFecha = rangofechas[a];
-                                                tempLong = 0;
+                                                diasBuscados = 0;
                                                 do
                                                 {
                                                     mustBreakSecond = false;
@@ -559,11 +559,11 @@ namespace EllaDex.IF.DO.DGII
                                                     if (trans != null)
                                                     {
                                                         // The earlier day's transactions are put in front of
-                                                        // those already held, so t2 stays in ascending date
+                                                        // those already held, so transDelDia stays in ascending date
                                                         // order as the walk goes back.
                                                         tempTransList.Clear();
                                                         tempTransList.AddRange(trans);
-                                                        if (t2 != null) tempTransList.AddRange(t2);
+                                                        if (transDelDia != null) tempTransList.AddRange(transDelDia);
                                                         tempTransArray = tempTransList.ToArray();
 
                                                         if (tempTransArray != null)
@@ -579,7 +579,7 @@ namespace EllaDex.IF.DO.DGII
                                                         {
                                                             mustBreakSecond = false;
                                                         }
-                                                        t2 = tempTransList.ToArray();
+                                                        transDelDia = tempTransList.ToArray();
                                                     }
                                                     else
                                                     {
@@ -588,16 +588,16 @@ namespace EllaDex.IF.DO.DGII
                                                         // found or the day limit is reached.
                                                         mustBreakSecond = true;
                                                     }
-                                                    tempLong++;
-                                                } while (mustBreakSecond && diasdelrango > tempLong);
+                                                    diasBuscados++;
+                                                } while (mustBreakSecond && diasdelrango > diasBuscados);
                                             }
                                         }
 
                                         // The indexes are searched again on the combined array,
                                         // because earlier days may have been prepended and shifted
                                         // positions.
-                                        idxNifInicial = Array.FindIndex(t2, item => item.NIF == z.Número_De_NIF_Inicial);
-                                        idxNifFinal = Array.FindIndex(t2, item => item.NIF == z.Número_De_NIF_Final);
+                                        idxNifInicial = Array.FindIndex(transDelDia, item => item.NIF == z.Número_De_NIF_Inicial);
+                                        idxNifFinal = Array.FindIndex(transDelDia, item => item.NIF == z.Número_De_NIF_Final);
 
                                         if (idxNifInicial < 0)
                                         {
@@ -616,22 +616,22 @@ namespace EllaDex.IF.DO.DGII
                                         // entries and hold 5. When the counts differ, the missing
                                         // NIFs are fetched one at a time, and both indexes are
                                         // found again on the new array.
-                                        if (t2[idxNifFinal].NIF - t2[idxNifInicial].NIF + 1 != idxNifFinal - idxNifInicial + 1)
+                                        if (transDelDia[idxNifFinal].NIF - transDelDia[idxNifInicial].NIF + 1 != idxNifFinal - idxNifInicial + 1)
                                         {
-                                            t2 = BuscaTransacciónFaltante(z, t2);
-                                            idxNifInicial = Array.FindIndex(t2, item => item.NIF == z.Número_De_NIF_Inicial);
-                                            idxNifFinal = Array.FindIndex(t2, item => item.NIF == z.Número_De_NIF_Final);
-                                            if (t2[idxNifFinal].NIF - t2[idxNifInicial].NIF + 1 != idxNifFinal - idxNifInicial + 1)
+                                            transDelDia = BuscaTransacciónFaltante(z, transDelDia);
+                                            idxNifInicial = Array.FindIndex(transDelDia, item => item.NIF == z.Número_De_NIF_Inicial);
+                                            idxNifFinal = Array.FindIndex(transDelDia, item => item.NIF == z.Número_De_NIF_Final);
+                                            if (transDelDia[idxNifFinal].NIF - transDelDia[idxNifInicial].NIF + 1 != idxNifFinal - idxNifInicial + 1)
                                             {
-                                                throw new Exception(string.Format("Error, Cantidad anormal de transacciones del reporte Z '{0}',  Esperadas={1}, Recibidas={2}", z.Número_Del_Informe_Z, (t2[idxNifFinal].NIF - t2[idxNifInicial].NIF + 1), (idxNifFinal - idxNifInicial + 1)));
+                                                throw new Exception(string.Format("Error, Cantidad anormal de transacciones del reporte Z '{0}',  Esperadas={1}, Recibidas={2}", z.Número_Del_Informe_Z, (transDelDia[idxNifFinal].NIF - transDelDia[idxNifInicial].NIF + 1), (idxNifFinal - idxNifInicial + 1)));
                                             }
                                         }
 
                                         // Only the transactions from the first NIF to the last NIF
                                         // of this Z report, inclusive, go into its book.
-                                        Trans = new Transaccion[idxNifFinal - idxNifInicial + 1];
-                                        Array.Copy(t2, idxNifInicial, Trans, 0, idxNifFinal - idxNifInicial + 1);
-                                        LibroD = new LibroDiario(encabezadoLD, z, Trans);
+                                        transDelZ = new Transaccion[idxNifFinal - idxNifInicial + 1];
+                                        Array.Copy(transDelDia, idxNifInicial, transDelZ, 0, idxNifFinal - idxNifInicial + 1);
+                                        LibroD = new LibroDiario(encabezadoLD, z, transDelZ);
                                     }
                                     else
                                     {
@@ -648,7 +648,7 @@ namespace EllaDex.IF.DO.DGII
                                 }
                             }
                         }
-                        if (flag) NumLibrosDiariosGenerados++;
+                        if (hayReporteDelDia) NumLibrosDiariosGenerados++;
                         else
                         {
                             File.Delete(Util.LocalPath(@"C:\lventas\" + rangofechas[a].ToString("yyyy") + @"\" + rangofechas[a].ToString("MMM", CultureInfo.CreateSpecificCulture("ES-VE")) + @"\LV" + rangofechas[a].ToString("yy") + rangofechas[a].ToString("MM") + rangofechas[a].ToString("dd") + "." + encabezadoLD.ID_Impresora));
@@ -679,9 +679,9 @@ namespace EllaDex.IF.DO.DGII
             for (int x = 0; x < tmpCMD.Length; x++)
             {
                 if (x == 0 && tmpCMD[x] == STX)
-                    suma = (int)tmpCMD[x];
+                    suma = tmpCMD[x];
                 else if (tmpCMD[x] != ETX)
-                    suma += (int)tmpCMD[x];
+                    suma += tmpCMD[x];
                 else
                     break;
             }

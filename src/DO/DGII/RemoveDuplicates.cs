@@ -39,7 +39,6 @@ namespace EllaDex.IF.DO.DGII
                     return null;
                 else
                 {
-                    oldTransaccion = null;
                     oldTransaccion = newTransccion;
 
                     return newTransccion;
