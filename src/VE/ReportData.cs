@@ -417,12 +417,10 @@ namespace EllaDex.IF.VE
 						// TL for 2013
 						numberOfLastZReport = System.Int32.Parse(splitData[0]);
 						// Dates arrive as yymmdd and get 2000 added to the year, so only years
-						// 2000 to 2099 can be expressed. Example: "230517" gives 17 May 2023. Each
-						// Substring reads two characters, because its second argument is end minus
-						// start.
-						int year = System.Int32.Parse(splitData[1].Substring(0, (2) - (0))) + 2000;
-						int month = System.Int32.Parse(splitData[1].Substring(2, (4) - (2)));
-						int day = System.Int32.Parse(splitData[1].Substring(4, (6) - (4)));
+						// 2000 to 2099 can be expressed. Example: "230517" gives 17 May 2023.
+						int year = System.Int32.Parse(splitData[1].Substring(0, 2)) + 2000;
+						int month = System.Int32.Parse(splitData[1].Substring(2, 2));
+						int day = System.Int32.Parse(splitData[1].Substring(4, 2));
 						
 						// An all-zero date parses as year 2000, month 0, day 0, and DateTime would
 						// throw for month 0. It is replaced by 1 January of year 1, the same value
@@ -434,18 +432,17 @@ namespace EllaDex.IF.VE
 							year = 1;
 						}
 						// The 21-line layout has no Z report time, so this date stays at midnight.
-						System.DateTime dt = new System.DateTime(year, month, day);
-						zReportDate = dt;
+						zReportDate = new System.DateTime(year, month, day);
 						numberOfLastInvoice = System.Int32.Parse(splitData[2]);
 						
-						year = System.Int32.Parse(splitData[3].Substring(0, (2) - (0))) + 2000;
-						month = System.Int32.Parse(splitData[3].Substring(2, (4) - (2)));
-						day = System.Int32.Parse(splitData[3].Substring(4, (6) - (4)));
+						year = System.Int32.Parse(splitData[3].Substring(0, 2)) + 2000;
+						month = System.Int32.Parse(splitData[3].Substring(2, 2));
+						day = System.Int32.Parse(splitData[3].Substring(4, 2));
 						
 						// Time arrives as hhmm and seconds are always zero. Example: "1435" gives
 						// 14:35.
-						int hour = System.Int32.Parse(splitData[4].Substring(0, (2) - (0)));
-						int minute = System.Int32.Parse(splitData[4].Substring(2, (4) - (2)));
+						int hour = System.Int32.Parse(splitData[4].Substring(0, 2));
+						int minute = System.Int32.Parse(splitData[4].Substring(2, 2));
 						// Hour and minute are not cleared for the invoice date. A zeroed invoice
 						// date can therefore still carry the reported time on 1 January of year 1.
 						if ((month == 0) && (day == 0) && (year == 2000))
@@ -454,8 +451,7 @@ namespace EllaDex.IF.VE
 							day = 1;
 							year = 1;
 						}
-						dt = new System.DateTime(year, month, day, hour, minute, 0);
-						lastInvoiceDate = dt;
+						lastInvoiceDate = new System.DateTime(year, month, day, hour, minute, 0);
 						freeSalesTax = Utilities.ToDouble(splitData[5]);
 						generalRate1Sale = Utilities.ToDouble(splitData[6]);
 						generalRate1Tax = Utilities.ToDouble(splitData[7]);
@@ -478,11 +474,11 @@ namespace EllaDex.IF.VE
 					{
 						// TL for sales and debits or no IGTF
 						numberOfLastZReport = System.Int32.Parse(splitData[0]);
-						int year = System.Int32.Parse(splitData[1].Substring(0, (2) - (0))) + 2000;
-						int month = System.Int32.Parse(splitData[1].Substring(2, (4) - (2)));
-						int day = System.Int32.Parse(splitData[1].Substring(4, (6) - (4)));
-						int hour = System.Int32.Parse(splitData[2].Substring(0, (2) - (0)));
-						int minute = System.Int32.Parse(splitData[2].Substring(2, (4) - (2)));
+						int year = System.Int32.Parse(splitData[1].Substring(0, 2)) + 2000;
+						int month = System.Int32.Parse(splitData[1].Substring(2, 2));
+						int day = System.Int32.Parse(splitData[1].Substring(4, 2));
+						int hour = System.Int32.Parse(splitData[2].Substring(0, 2));
+						int minute = System.Int32.Parse(splitData[2].Substring(2, 2));
 						
 						// Hour and minute are cleared as well, so an all-zero Z report date equals
 						// DateTime.MinValue exactly, whatever time the printer sent.
@@ -494,16 +490,15 @@ namespace EllaDex.IF.VE
 							hour = 0;
 							minute = 0;
 						}
-						System.DateTime dt = new System.DateTime(year, month, day, hour, minute, 0);
-						zReportDate = dt;
+						zReportDate = new System.DateTime(year, month, day, hour, minute, 0);
 						numberOfLastInvoice = System.Int32.Parse(splitData[3]);
 						
-						year = System.Int32.Parse(splitData[4].Substring(0, (2) - (0))) + 2000;
-						month = System.Int32.Parse(splitData[4].Substring(2, (4) - (2)));
-						day = System.Int32.Parse(splitData[4].Substring(4, (6) - (4)));
+						year = System.Int32.Parse(splitData[4].Substring(0, 2)) + 2000;
+						month = System.Int32.Parse(splitData[4].Substring(2, 2));
+						day = System.Int32.Parse(splitData[4].Substring(4, 2));
 						
-						hour = System.Int32.Parse(splitData[5].Substring(0, (2) - (0)));
-						minute = System.Int32.Parse(splitData[5].Substring(2, (4) - (2)));
+						hour = System.Int32.Parse(splitData[5].Substring(0, 2));
+						minute = System.Int32.Parse(splitData[5].Substring(2, 2));
 						
 						if ((month == 0) && (day == 0) && (year == 2000))
 						{
@@ -511,8 +506,7 @@ namespace EllaDex.IF.VE
 							day = 1;
 							year = 1;
 						}
-						dt = new System.DateTime(year, month, day, hour, minute, 0);
-						lastInvoiceDate = dt;
+						lastInvoiceDate = new System.DateTime(year, month, day, hour, minute, 0);
 						numberOfLastDebitNote = System.Int32.Parse(splitData[6]);
 						numberOfLastCreditNote = System.Int32.Parse(splitData[7]);
 						numberOfLastNonFiscal = System.Int32.Parse(splitData[8]);
@@ -546,11 +540,11 @@ namespace EllaDex.IF.VE
 					{
 						// TL for sales and debits and IGTF
 						numberOfLastZReport = System.Int32.Parse(splitData[0]);
-						int year = System.Int32.Parse(splitData[1].Substring(0, (2) - (0))) + 2000;
-						int month = System.Int32.Parse(splitData[1].Substring(2, (4) - (2)));
-						int day = System.Int32.Parse(splitData[1].Substring(4, (6) - (4)));
-						int hour = System.Int32.Parse(splitData[2].Substring(0, (2) - (0)));
-						int minute = System.Int32.Parse(splitData[2].Substring(2, (4) - (2)));
+						int year = System.Int32.Parse(splitData[1].Substring(0, 2)) + 2000;
+						int month = System.Int32.Parse(splitData[1].Substring(2, 2));
+						int day = System.Int32.Parse(splitData[1].Substring(4, 2));
+						int hour = System.Int32.Parse(splitData[2].Substring(0, 2));
+						int minute = System.Int32.Parse(splitData[2].Substring(2, 2));
 						
 						if ((month == 0) && (day == 0) && (year == 2000))
 						{
@@ -560,23 +554,21 @@ namespace EllaDex.IF.VE
 							hour = 0;
 							minute = 0;
 						}
-						System.DateTime dt = new System.DateTime(year, month, day, hour, minute, 0);
-						zReportDate = dt;
+						zReportDate = new System.DateTime(year, month, day, hour, minute, 0);
 						numberOfLastInvoice = System.Int32.Parse(splitData[3]);
 						
-						year = System.Int32.Parse(splitData[4].Substring(0, (2) - (0))) + 2000;
-						month = System.Int32.Parse(splitData[4].Substring(2, (4) - (2)));
-						day = System.Int32.Parse(splitData[4].Substring(4, (6) - (4)));
+						year = System.Int32.Parse(splitData[4].Substring(0, 2)) + 2000;
+						month = System.Int32.Parse(splitData[4].Substring(2, 2));
+						day = System.Int32.Parse(splitData[4].Substring(4, 2));
 						
-						hour = System.Int32.Parse(splitData[5].Substring(0, (2) - (0)));
-						minute = System.Int32.Parse(splitData[5].Substring(2, (4) - (2)));
+						hour = System.Int32.Parse(splitData[5].Substring(0, 2));
+						minute = System.Int32.Parse(splitData[5].Substring(2, 2));
 						
 						if ((month == 0) && (day == 0) && (year == 2000))
 						{
 							month = day = year = 1;
 						}
-						dt = new System.DateTime(year, month, day, hour, minute, 0);
-						lastInvoiceDate = dt;
+						lastInvoiceDate = new System.DateTime(year, month, day, hour, minute, 0);
 						numberOfLastDebitNote = System.Int32.Parse(splitData[6]);
 						numberOfLastCreditNote = System.Int32.Parse(splitData[7]);
 						numberOfLastNonFiscal = System.Int32.Parse(splitData[8]);
@@ -615,11 +607,11 @@ namespace EllaDex.IF.VE
 					{
 						// TA for 2013
 						numberOfLastZReport = System.Int32.Parse(splitData[0]);
-						int year = System.Int32.Parse(splitData[1].Substring(0, (2) - (0))) + 2000;
-						int month = System.Int32.Parse(splitData[1].Substring(2, (4) - (2)));
-						int day = System.Int32.Parse(splitData[1].Substring(4, (6) - (4)));
-						int hour = System.Int32.Parse(splitData[2].Substring(0, (2) - (0)));
-						int minute = System.Int32.Parse(splitData[2].Substring(2, (4) - (2)));
+						int year = System.Int32.Parse(splitData[1].Substring(0, 2)) + 2000;
+						int month = System.Int32.Parse(splitData[1].Substring(2, 2));
+						int day = System.Int32.Parse(splitData[1].Substring(4, 2));
+						int hour = System.Int32.Parse(splitData[2].Substring(0, 2));
+						int minute = System.Int32.Parse(splitData[2].Substring(2, 2));
 						
 						if ((month == 0) && (day == 0) && (year == 2000))
 						{
@@ -627,16 +619,15 @@ namespace EllaDex.IF.VE
 							hour = 0;
 							minute = 0;
 						}
-						System.DateTime dt = new System.DateTime(year, month, day, hour, minute, 0);
-						zReportDate = dt;
+						zReportDate = new System.DateTime(year, month, day, hour, minute, 0);
 						numberOfLastInvoice = System.Int32.Parse(splitData[3]);
 						
-						year = System.Int32.Parse(splitData[4].Substring(0, (2) - (0))) + 2000;
-						month = System.Int32.Parse(splitData[4].Substring(2, (4) - (2)));
-						day = System.Int32.Parse(splitData[4].Substring(4, (6) - (4)));
+						year = System.Int32.Parse(splitData[4].Substring(0, 2)) + 2000;
+						month = System.Int32.Parse(splitData[4].Substring(2, 2));
+						day = System.Int32.Parse(splitData[4].Substring(4, 2));
 						
-						hour = System.Int32.Parse(splitData[5].Substring(0, (2) - (0)));
-						minute = System.Int32.Parse(splitData[5].Substring(2, (4) - (2)));
+						hour = System.Int32.Parse(splitData[5].Substring(0, 2));
+						minute = System.Int32.Parse(splitData[5].Substring(2, 2));
 						
 						if ((month == 0) && (day == 0) && (year == 2000))
 						{
@@ -644,8 +635,7 @@ namespace EllaDex.IF.VE
 							day = 1;
 							year = 1;
 						}
-						dt = new System.DateTime(year, month, day, hour, minute, 0);
-						lastInvoiceDate = dt;
+						lastInvoiceDate = new System.DateTime(year, month, day, hour, minute, 0);
 						freeSalesTax = Utilities.ToDouble(splitData[6]);
 						generalRate1Sale = Utilities.ToDouble(splitData[7]);
 						generalRate1Tax = Utilities.ToDouble(splitData[8]);
@@ -666,11 +656,11 @@ namespace EllaDex.IF.VE
 					{
 						// TL old model
 						numberOfLastZReport = System.Int32.Parse(splitData[0]);
-						int year = System.Int32.Parse(splitData[1].Substring(0, (2) - (0))) + 2000;
-						int month = System.Int32.Parse(splitData[1].Substring(2, (4) - (2)));
-						int day = System.Int32.Parse(splitData[1].Substring(4, (6) - (4)));
-						int hour = System.Int32.Parse(splitData[2].Substring(0, (2) - (0)));
-						int minute = System.Int32.Parse(splitData[2].Substring(2, (4) - (2)));
+						int year = System.Int32.Parse(splitData[1].Substring(0, 2)) + 2000;
+						int month = System.Int32.Parse(splitData[1].Substring(2, 2));
+						int day = System.Int32.Parse(splitData[1].Substring(4, 2));
+						int hour = System.Int32.Parse(splitData[2].Substring(0, 2));
+						int minute = System.Int32.Parse(splitData[2].Substring(2, 2));
 						
 						if ((month == 0) && (day == 0) && (year == 2000))
 						{
@@ -678,23 +668,21 @@ namespace EllaDex.IF.VE
 							hour = 0;
 							minute = 0;
 						}
-						System.DateTime dt = new System.DateTime(year, month, day, hour, minute, 0);
-						zReportDate = dt;
+						zReportDate = new System.DateTime(year, month, day, hour, minute, 0);
 						numberOfLastInvoice = System.Int32.Parse(splitData[3]);
 						
-						year = System.Int32.Parse(splitData[4].Substring(0, (2) - (0))) + 2000;
-						month = System.Int32.Parse(splitData[4].Substring(2, (4) - (2)));
-						day = System.Int32.Parse(splitData[4].Substring(4, (6) - (4)));
+						year = System.Int32.Parse(splitData[4].Substring(0, 2)) + 2000;
+						month = System.Int32.Parse(splitData[4].Substring(2, 2));
+						day = System.Int32.Parse(splitData[4].Substring(4, 2));
 						
-						hour = System.Int32.Parse(splitData[5].Substring(0, (2) - (0)));
-						minute = System.Int32.Parse(splitData[5].Substring(2, (4) - (2)));
+						hour = System.Int32.Parse(splitData[5].Substring(0, 2));
+						minute = System.Int32.Parse(splitData[5].Substring(2, 2));
 						
 						if ((month == 0) && (day == 0) && (year == 2000))
 						{
 							month = day = year = 1;
 						}
-						dt = new System.DateTime(year, month, day, hour, minute, 0);
-						lastInvoiceDate = dt;
+						lastInvoiceDate = new System.DateTime(year, month, day, hour, minute, 0);
 						numberOfLastDebitNote = System.Int32.Parse(splitData[6]);
 						numberOfLastCreditNote = System.Int32.Parse(splitData[7]);
 						numberOfLastNonFiscal = System.Int32.Parse(splitData[8]);
